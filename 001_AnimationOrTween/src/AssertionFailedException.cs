@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class AssertionFailedException : UnityException {
+	public AssertionFailedException (string message) : base (message) {}
+
+}

@@ -1,0 +1,21 @@
+using UnityEngine;
+
+public class CostumesButtonHandler : MonoBehaviour {
+    
+    private NGUIMenuScript hNGUIMenuScript;   
+    
+	void Start ()
+	{
+        hNGUIMenuScript = (NGUIMenuScript)GameObject.Find(
+                          "UI Root (2D)").GetComponent(typeof(NGUIMenuScript));
+	}
+
+    
+    void OnClick()
+    {
+        hNGUIMenuScript.ShowMenu(NGUIMenuScript.NGUIMenus.ShopCostumes);
+        NGUITools.SetActive(this.gameObject.transform.parent.gameObject,
+                            false);
+    }
+    
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+public class CreastmasTreeManager:MonoBehaviour{
+	public CreastmasTreeManager (){}
+
+
+	void Start(){
+	}
+	void Update(){
+
+	}
+
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+using System;
+
+public class DebugViewManager : MonoBehaviour {
+
+	public static Action OnDebugView;
+
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// It has no members, so attaching it adds no behaviour.
+/// </summary>
+public class GameCenterAuthHandler : MonoBehaviour {
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class MovementInfoButtonHandler : MonoBehaviour
+{
+    private void OnClick()
+    {
+        NGUIMenuScript.Instance.ShowMenu(NGUIMenuScript.NGUIMenus.MovementInfo);
+        // Hides the parent panel, which also hides this button.
+        NGUITools.SetActive((GameObject) transform.parent.gameObject, false);
+    }
+}

@@ -1,0 +1,22 @@
+using UnityEngine;
+
+public class UtilitiiesButtonHandler : MonoBehaviour {
+    
+    private NGUIMenuScript hNGUIMenuScript;   
+    
+	void Start ()
+	{
+        hNGUIMenuScript = (NGUIMenuScript)GameObject.Find(
+                          "UI Root (2D)").GetComponent(typeof(NGUIMenuScript));
+
+       
+	}
+    
+    void OnClick()
+    {
+        hNGUIMenuScript.ShowMenu(NGUIMenuScript.NGUIMenus.ShopUtilities);
+        NGUITools.SetActive(this.gameObject.transform.parent.gameObject,
+                            false);
+    }
+    
+}
