@@ -14,6 +14,12 @@ namespace UnityEngine
 		public const float FrameTime = 1f / 60f;
 
 		internal static List<GameObject> Objects = new List<GameObject>();
+
+		/// <summary>Every object of the scene, in the order made, for the host to look up and print.</summary>
+		public static IEnumerable<GameObject> AllObjects
+		{
+			get { return Objects.ToList(); }
+		}
 		private static List<KeyValuePair<float, Object>> _destroyQueue = new List<KeyValuePair<float, Object>>();
 		private static List<Invocation> _invokes = new List<Invocation>();
 		private static Dictionary<string, MethodInfo> _methods = new Dictionary<string, MethodInfo>();
