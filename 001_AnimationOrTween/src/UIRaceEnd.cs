@@ -26,6 +26,7 @@ public class UIRaceEnd : MonoBehaviour {
 		for (int i = 0; i < Ok.Length; ++i) {
             Ok[i].onClick.Add(new EventDelegate(OnOk));
         }
+		Cancel.onClick.Add(new EventDelegate(OnCancel));
 		
 		hPlayerSidesColliderScriptCS = (PlayerSidesColliderScriptCS)GameObject.Find("PlayerSidesCollider").GetComponent(typeof(PlayerSidesColliderScriptCS));
 		hPlayerFrontColliderScriptCS = (PlayerFrontColliderScriptCS)GameObject.Find("PlayerFrontCollider").GetComponent(typeof(PlayerFrontColliderScriptCS));

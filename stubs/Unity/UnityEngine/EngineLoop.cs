@@ -323,6 +323,8 @@ namespace UnityEngine
 					Finish();
 					return;
 				}
+				if (done)
+					return;
 				if (!more)
 				{
 					_stack.Pop();
