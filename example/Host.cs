@@ -118,13 +118,19 @@ public static class Host
 		StringBuilder sb = new StringBuilder();
 		foreach (GameObject go in EngineLoop.AllObjects)
 		{
-			if (!go.activeInHierarchy || go.GetComponent<UIPanel>() == null)
+			UIPanel panel = go.GetComponent<UIPanel>();
+			if (!go.activeInHierarchy || panel == null || panel.alpha <= 0f || !OnScreen(go.transform.position))
 				continue;
 			List<string> texts = new List<string>();
-			Labels(go.transform, texts, true);
+			List<string> buttons = new List<string>();
+			Contents(go.transform, texts, buttons, true);
+			if (texts.Count == 0 && buttons.Count == 0)
+				continue;
 			sb.Append('[').Append(go.name).Append(']');
 			if (texts.Count > 0)
 				sb.Append(' ').Append(string.Join(" | ", texts));
+			if (buttons.Count > 0)
+				sb.Append(" (").Append(string.Join(", ", buttons)).Append(')');
 			sb.AppendLine();
 		}
 		if (GUILayout.Captions.Count > 0)
@@ -135,14 +141,24 @@ public static class Host
 		return sb.ToString().TrimEnd();
 	}
 
-	private static void Labels(Transform t, List<string> texts, bool top)
+	/// <summary>A hidden popup waits far below the screen (Scene.HiddenPosition).</summary>
+	private static bool OnScreen(Vector3 position)
+	{
+		return Mathf.Abs(position.x) < 1000f && Mathf.Abs(position.y) < 1000f;
+	}
+
+	/// <summary>The texts of the panel's active labels and the names of its touchable objects, nested panels left out.</summary>
+	private static void Contents(Transform t, List<string> texts, List<string> buttons, bool top)
 	{
 		if (!t.gameObject.activeInHierarchy || (!top && t.GetComponent<UIPanel>() != null))
 			return;
 		UILabel label = t.GetComponent<UILabel>();
 		if (label != null && !string.IsNullOrEmpty(label.text))
 			texts.Add(label.text.Replace("\n", " "));
+		Collider collider = t.GetComponent<Collider>();
+		if (!top && collider != null && collider.enabled)
+			buttons.Add(t.name);
 		for (int i = 0; i < t.childCount; i++)
-			Labels(t.GetChild(i), texts, false);
+			Contents(t.GetChild(i), texts, buttons, false);
 	}
 }

@@ -7,10 +7,10 @@ public static class Program
 {
 	public static int Main(string[] args)
 	{
-		GameServer.GameServer server = null;
+		GameServer server = null;
 		if (string.IsNullOrEmpty(Environment.GetEnvironmentVariable("GAME_SERVER_URL")))
 		{
-			server = GameServer.GameServer.Start();
+			server = GameServer.Start();
 			Environment.SetEnvironmentVariable("GAME_SERVER_URL", server.BaseUrl);
 		}
 		if (args.Length > 0 && args[0] == "serve")
