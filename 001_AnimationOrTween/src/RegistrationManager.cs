@@ -94,11 +94,12 @@ public class RegistrationManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Opens the name dialog (NotificationName) once the age popup has had time to hide.
+	/// Opens the name dialog (NotificationName) in the next frame, once the dialog woken with
+	/// Registration has started; it runs on the age popup, which goes inactive when its hide ends.
 	/// </summary>
 	public IEnumerator EnterNameDialog()
 	{
-		yield return new WaitForSeconds(0.5f);
+		yield return null;
 		NotificationCenter.Post(NotificationType.ShowEnterNameDialog);
 	}
 
