@@ -33,10 +33,10 @@ public static class Host
 				break;
 			case "tap":
 				Touch(Center);
-				break;
+				return true;
 			case "swipe":
 				Swipe(arg);
-				break;
+				return true;
 			case "meet":
 				Scene.Meet(arg);
 				break;

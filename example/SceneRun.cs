@@ -10,7 +10,6 @@ public static partial class Scene
 	private static void BuildRun()
 	{
 		ScreenBase intro = Popup(Popups, "StartLevelMessages");
-		intro.GetComponent<UIPanel>().alpha = 0f;
 		StartLevelMessage introMessage = intro.gameObject.AddComponent<StartLevelMessage>();
 		introMessage.AchivmentController = Player.GetComponent<AchivmentController>();
 		introMessage.DistanceGroup = Child(intro.gameObject, "DistanceTarget").transform;
@@ -32,12 +31,22 @@ public static partial class Scene
 		letters.PrefabLeter.SetActive(false);
 		letters.ParentForLetters = Child(word, "Letters").transform;
 		letters.ActivateInfoScreen = Screen(Popups, "WordInfo");
+		Label(letters.ActivateInfoScreen.gameObject, "WordInfoText", "Samla ordets bokstäver!");
 		letters.CouponeGetScreen = Screen(Popups, "CouponeGet");
 		letters.CompliteWordScreen = Screen(Popups, "WordComplete");
+		Label(letters.CompliteWordScreen.gameObject, "WordCompleteText", "Ordet är klart: +1000 poäng!");
 		letters.LevelInfoScreen = Screen(Popups, "LevelInfo");
 		letters.Label = Label(letters.LevelInfoScreen.gameObject, "LevelInfoText");
 		letters.LabelTextCongratulations = Label(letters.LevelInfoScreen.gameObject, "LevelInfoCongratulations");
 		Button<UIButton>(letters.LevelInfoScreen.gameObject, "LevelDoneOk").onClick.Add(new EventDelegate(Login.OnClickOkLevelDone));
+
+		// The ad banner before a run; nothing in the game's code opens it.
+		GameObject banner = Menu(NGUIMenuScript.NGUIMenus.Banner);
+		banner.AddComponent<UIElementTransition>().hiddenPosition = HiddenPosition;
+		TimerAd timerAd = banner.AddComponent<TimerAd>();
+		timerAd.timer = Label(banner, "BannerTimer");
+		timerAd.text = Label(banner, "BannerText");
+		timerAd.textFact = Label(banner, "BannerFact");
 
 		GameObject hints = Child(Player, "Tutor");
 		Tutor tutor = hints.AddComponent<Tutor>();

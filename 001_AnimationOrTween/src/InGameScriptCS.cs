@@ -80,6 +80,15 @@ public class InGameScriptCS : MonoBehaviour
 		InGameScriptCS.Instance = this;
 		this.Energy = InGameScriptCS.MaxEnergy;
 		this.bGamePaused = true;
+		// A fresh install starts at level 1, and its first run shows the instructions first.
+		if (!PlayerPrefs.HasKey("Level"))
+		{
+			this.Level = 1;
+		}
+		if (!PlayerPrefs.HasKey("FirstPlay"))
+		{
+			InstructionsHomeButtonHandler.FirstPlay = true;
+		}
 	}
 
 	private void Start()
