@@ -31,6 +31,7 @@ public static class Host
 			case "type":
 				Type(arg);
 				break;
+			// A touch prints at once, so that a move as short as a jump (0.5 s) shows.
 			case "tap":
 				Touch(Center);
 				return true;
