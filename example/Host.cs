@@ -31,12 +31,13 @@ public static class Host
 			case "type":
 				Type(arg);
 				break;
+			// A touch prints at once, so that a move as short as a jump (0.5 s) shows.
 			case "tap":
 				Touch(Center);
-				break;
+				return true;
 			case "swipe":
 				Swipe(arg);
-				break;
+				return true;
 			case "meet":
 				Scene.Meet(arg);
 				break;
