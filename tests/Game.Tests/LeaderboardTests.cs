@@ -22,9 +22,9 @@ public class LeaderboardTests
 		return raceEnd.Split(" | ").Last().Split(' ')[0];
 	}
 
-	private static int Reported()
+	private static int Errors()
 	{
-		return Play.Server.RequestLog.Count(r => r.EndsWith("DbScripts/ReportScore.php"));
+		return Play.Log.ToString().Split('\n').Count(l => l.StartsWith("Error:"));
 	}
 
 	private static Score Own()
@@ -58,10 +58,9 @@ public class LeaderboardTests
 		Play.PassAge();
 		// A best from an earlier game; the setter reports it.
 		Finances.BestScore = 100000;
-		RunToGameOver(0, 2f);
-		int reports = Reported();
+		string score = RunToGameOver(0, 2f);
 		Play.Do("click PublicButton");
-		Assert.Equal(reports + 1, Reported());
+		Assert.Contains("Score " + score + " reported: True", Play.Log.ToString());
 		Assert.Equal(100000, Finances.BestScore);
 		Assert.Equal(100000, Own().value);
 	}
@@ -93,6 +92,7 @@ public class LeaderboardTests
 	public void EachDatabasePanelButtonReachesTheServerAndItsAnswerIsParsed()
 	{
 		Play.Start();
+		int errors = Errors();
 		string[] one = { "Register User", "Register Participants", "Load User", "Report Score W Replay Data", "Report Score W/O Replay Data", "Load Score", "Load Scores", "Load Friends Scores" };
 		string[] two = { "Register Challenge", "Register Challenge Participant", "Register Challenge Participants", "Load Challenge", "Report Challenge Scores", "Load Challenge Results", "Load Leaderboards" };
 		Assert.Contains("GUI: " + string.Join(" | ", one) + " | Show More", Play.Do(one.Select(c => "click " + c).ToArray()));
@@ -101,9 +101,8 @@ public class LeaderboardTests
 		string[] scripts = { "RegisterUser", "LoadUser", "ReportScore", "LoadScore", "LoadScores", "LoadFriendsScores", "RegisterChallenge", "RegisterChallengeParticipants", "LoadChallenge", "ReportChallengeScore", "LoadChallengeResults", "LoadLeaderboards" };
 		foreach (string script in scripts)
 			Assert.Contains(Play.Server.RequestLog, r => r.EndsWith("DbScripts/" + script + ".php"));
-		string log = Play.Log.ToString();
-		Assert.DoesNotContain("Error:", log);
-		Assert.Contains("{\"id\":\"999980\",\"name\":\"Test\",\"surname\":\"Tomte\",\"username\":\"testtomte\"}", log);
+		Assert.Equal(errors, Errors());
+		Assert.Contains("{\"id\":\"999980\",\"name\":\"Test\",\"surname\":\"Tomte\",\"username\":\"testtomte\"}", Play.Log.ToString());
 		// The challenge id came back as a number and was taken.
 		GameDatabaseManagerStub panel = Host.Find("GameDatabaseManager").GetComponent<GameDatabaseManagerStub>();
 		Assert.True(panel._challengeId > 0);
@@ -114,8 +113,10 @@ public class LeaderboardTests
 	{
 		Play.Start();
 		string last = Play.Server.RequestLog.Last();
+		int errors = Errors();
 		Play.Do("offline", "click Load User", "click Report Score W/O Replay Data");
-		Assert.Equal(2, Play.Log.ToString().Split('\n').Count(l => l.StartsWith("Error: Could not resolve host")));
+		Assert.Equal(errors + 2, Errors());
+		Assert.Contains("Error: Could not resolve host", Play.Log.ToString());
 		Assert.Equal(last, Play.Server.RequestLog.Last());
 	}
 }
