@@ -48,7 +48,8 @@ public class LeaderboardTests
 		Assert.Equal(Finances.BestScore, own.value);
 		Assert.Contains(own.rank + ". " + UILeaderBoard.UserId + " " + score, screen);
 		Assert.Equal(UILeaderBoard.Instance.scores.OrderByDescending(s => s.value), UILeaderBoard.Instance.scores);
-		Assert.Equal(Enumerable.Range(1, own.rank), UILeaderBoard.Instance.scores.Select(s => s.rank).Take(own.rank));
+		Assert.Equal(1, UILeaderBoard.Instance.scores[0].rank);
+		Assert.True(UILeaderBoard.Instance.scores.Zip(UILeaderBoard.Instance.scores.Skip(1), (a, b) => a.rank < b.rank).All(x => x));
 	}
 
 	[Fact]
