@@ -15,7 +15,7 @@ public class ToggleButton : MonoBehaviour {
 		// A missing key reads as 1, so both start enabled on first launch.
 		bool soundEnabled = PlayerPrefs.GetInt("FX", 1) == 1;
 		bool musicEnabled = PlayerPrefs.GetInt("Music", 1) == 1;
-		active = true;
+		active = activeSound ? soundEnabled : musicEnabled;
 
 		if (activeSound) {
 			if (soundEnabled) {
