@@ -11,7 +11,7 @@ public class LeaderboardTests
 	/// </summary>
 	private static string RunToGameOver(int gifts, float seconds)
 	{
-		Play.Do("click PlayButton", "click Level1", "click StartLevelClose", "wait " + seconds);
+		Play.Do("click PlayButton", "click Level1", "click HomeButton", "click StartLevelClose", "wait " + seconds);
 		for (int i = 0; i < gifts; i++)
 			Play.Do("meet gift");
 		string raceEnd = Play.Do("meet obstacle").Split('\n').First(l => l.StartsWith("[RaceEnd]"));

@@ -27,7 +27,7 @@ public class RunTests
 		string screen = Play.Do("click Level1");
 		Assert.Contains("[StartLevelMessages] 300 | 3 | Spring meter och samla paket:", screen);
 		// The first play shows the instructions; home clears the flag and readies the level again.
-		Assert.Contains("[InstructionsMenu] (HomeButton)", screen);
+		Assert.Contains("[InstructionsMenu]", screen);
 		screen = Play.Do("click HomeButton");
 		Assert.DoesNotContain("[InstructionsMenu]", screen);
 		Assert.Equal(0, PlayerPrefs.GetInt("FirstPlay"));

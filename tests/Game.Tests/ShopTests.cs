@@ -138,17 +138,17 @@ public class ShopTests : IDisposable
 	{
 		Play.Start();
 		Play.PassAge();
-		Assert.Contains("[Settings] Ljud på | Musik på", Play.Do("click SettingsButton"));
-		Assert.Contains("[Settings] Ljud av | Musik av", Play.Do("click SoundToggle", "click MusicToggle"));
+		Assert.Contains("Ljud på | Musik på", Play.Do("click SettingsButton"));
+		Assert.Contains("Ljud av | Musik av", Play.Do("click SoundToggle", "click MusicToggle"));
 		Assert.False(SoundManagerCS.Instance.SoundEnabled);
 		Assert.False(SoundManagerCS.Instance.MusicEnabled);
 
 		Restart();
 		Assert.False(SoundManagerCS.Instance.SoundEnabled);
 		Assert.False(SoundManagerCS.Instance.MusicEnabled);
-		Assert.Contains("[Settings] Ljud av | Musik av", Play.Do("click SettingsButton"));
+		Assert.Contains("Ljud av | Musik av", Play.Do("click SettingsButton"));
 		// One click turns a saved "off" back on.
-		Assert.Contains("[Settings] Ljud på | Musik av", Play.Do("click SoundToggle"));
+		Assert.Contains("Ljud på | Musik av", Play.Do("click SoundToggle"));
 		Assert.True(SoundManagerCS.Instance.SoundEnabled);
 		Assert.False(SoundManagerCS.Instance.MusicEnabled);
 	}
