@@ -59,10 +59,11 @@ public static partial class Scene
 		CouponButton(Menu(NGUIMenuScript.NGUIMenus.ChangeLevel), "CouponButton");
 
 		// The coupon's phone forms; the same number twice is answered by the "issued" popup.
-		PhoneForm(Login.CouponGetEnterNumber, "Coupon", "Du har vunnit en kupong! Ange ditt telefonnummer:", false);
-		PhoneForm(Login.WrongNumberPhone, "WrongNumber", "Ogiltigt telefonnummer. Försök igen:", false);
-		PhoneForm(Login.CouponGetEnterNumberWrong, "CouponWrong", "Ogiltigt telefonnummer. Försök igen:", false);
-		PhoneForm(Login.CouponGetEnterNumberNoConnect, "CouponNoConnect", "Ingen anslutning", true);
+		// CloseNameButtonHandler's coupon path needs a "CouponPopup..." name, so "CodeEnter" closes to game over.
+		PhoneForm<HidePopupHandler>(Login.CouponGetEnterNumber, "Coupon", "Du har vunnit en kupong! Ange ditt telefonnummer:", false);
+		PhoneForm<CloseNameButtonHandler>(Login.WrongNumberPhone, "WrongNumber", "Ogiltigt telefonnummer. Försök igen:", false);
+		PhoneForm<CloseNameButtonHandler>(Login.CouponGetEnterNumberWrong, "CouponWrong", "Ogiltigt telefonnummer. Försök igen:", false);
+		PhoneForm<CloseNameButtonHandler>(Login.CouponGetEnterNumberNoConnect, "CouponNoConnect", "Ingen anslutning", true);
 		ScreenBase issued = Login.CouponNumberWronge;
 		CouponUsed used = issued.gameObject.AddComponent<CouponUsed>();
 		used.LabelMessage = Label(issued.gameObject, "IssuedText", "Numret har redan fått en kupong");
@@ -102,7 +103,7 @@ public static partial class Scene
 		Login.ButtonsCoupon.Add(button.AddComponent<ButtonWithTwoStates>());
 	}
 
-	private static void PhoneForm(ScreenBase screen, string prefix, string text, bool noConnect)
+	private static void PhoneForm<TClose>(ScreenBase screen, string prefix, string text, bool noConnect) where TClose : Component
 	{
 		GameObject form = screen.gameObject;
 		Label(form, prefix + "Text", text);
@@ -114,6 +115,6 @@ public static partial class Scene
 		handler.Ok = Button<UIButton>(form, prefix + "Ok");
 		handler.ScreenError = Login.WrongMessages;
 		handler.MessasageError = Login.WrongMessages.GetComponent<MessageCodeCap>().LabelMessage;
-		Button<CloseNameButtonHandler>(form, prefix + "Close");
+		Button<TClose>(form, prefix + "Close");
 	}
 }
