@@ -130,10 +130,13 @@ public class DeathTests
 	{
 		string screen = WrongCodeScreen();
 		Play.Server.AddReviveCode("REVIVE-T2");
-		screen = Play.Do("type WrongCode REVIVE-T2", "type WrongCaptcha " + Captcha(screen, "WrongCaptchaCode"), "offline", "click WrongCodeOk");
+		Play.Do("type WrongCode REVIVE-T2", "type WrongCaptcha " + Captcha(screen, "WrongCaptchaCode"));
+		// The connection goes as OK is pressed, before a ping notices: the request fails.
+		Application.internetReachability = NetworkReachability.NotReachable;
+		screen = Play.Do("click WrongCodeOk");
 		Assert.Contains("[CodeEnterWrongNoConnect] Ingen anslutning. Försök igen:", screen);
 		Assert.DoesNotContain("[CodeEnterWrong]", screen);
-		screen = Play.Do("online", "wait 1");
+		screen = Play.Do("online", "wait 3.5");
 		screen = Play.Do("type NoConnectCode REVIVE-T2", "type NoConnectCaptcha " + Captcha(screen, "NoConnectCaptchaCode"), "click NoConnectOk");
 		Assert.DoesNotContain("[CodeEnterWrongNoConnect]", screen);
 		Assert.Matches(@"lives 4 \[", screen);
