@@ -61,7 +61,7 @@ public class DeathTests
 		Run();
 		Play.Do("meet gift", "meet obstacle");
 		string screen = Play.Do("click RaceEndCancel");
-		Assert.StartsWith("[GameOver] Spelet är slut (StartMenuButton)", screen);
+		Assert.StartsWith("[GameOver] Spelet är slut (StartMenuButton", screen);
 		Assert.Equal(NGUIMenuScript.StatesMenuForPopup.GameOver, NGUIMenuScript.Instance.CurStatePopup);
 		Assert.Equal(1, PlayerControllerLevels.Instance.AllGifts);
 		Assert.True(PlayerControllerLevels.Instance.AllDistance > 0);
@@ -186,7 +186,8 @@ public class DeathTests
 		FinishLevel(true);
 		Play.Do("click LevelDoneOk");
 		string screen = Play.Do("click CouponClose");
-		Assert.StartsWith("[GameOver] Spelet är slut (StartMenuButton, GameOverCouponButton)", screen);
+		Assert.StartsWith("[GameOver] Spelet är slut (StartMenuButton", screen);
+		Assert.Contains("GameOverCouponButton", screen);
 		Assert.DoesNotContain("[CodeEnter]", screen);
 		// The wrong-number popup closes to the levels, its coupon button on.
 		// OK on the placeholder fails as a wrong number.

@@ -6,8 +6,7 @@ using Xunit;
 public class LeaderboardTests
 {
 	/// <summary>
-	/// A run to its end: RaceEnd's score is returned, then game over shows. Until the death screens
-	/// route there, game over is opened as NotificationCodeEnter's close does.
+	/// A run to its end: RaceEnd's score is returned, then game over shows.
 	/// </summary>
 	private static string RunToGameOver(int gifts, float seconds)
 	{
@@ -15,10 +14,7 @@ public class LeaderboardTests
 		for (int i = 0; i < gifts; i++)
 			Play.Do("meet gift");
 		string raceEnd = Play.Do("meet obstacle").Split('\n').First(l => l.StartsWith("[RaceEnd]"));
-		Play.Do("click RaceEndCancel");
-		NGUIMenuScript.Instance.ShowMenu(NGUIMenuScript.NGUIMenus.GameOver);
-		NGUIMenuScript.Instance.CurStatePopup = NGUIMenuScript.StatesMenuForPopup.GameOver;
-		Assert.Contains("PublicButton", Play.Do("wait 0.6"));
+		Assert.Contains("PublicButton", Play.Do("click RaceEndCancel"));
 		return raceEnd.Split(" | ").Last().Split(' ')[0];
 	}
 
