@@ -6,7 +6,6 @@ public static partial class Scene
 {
 	private static void BuildDeath()
 	{
-		Root("CodeColaCaptchaManager").AddComponent<CodeColaCaptchaManager>();
 
 		// The message popup of the code screens.
 		ScreenBase codeMessage = Popup(Popups, "CodeMessage");
