@@ -21,7 +21,7 @@ public static partial class Scene
 		introMessage.CloseButton = Button<UIButton>(intro.gameObject, "StartLevelClose");
 		Login.StartLevelMessages = intro;
 
-		GameObject word = Child(Menu(NGUIMenuScript.NGUIMenus.MainMenuNew).transform.parent.gameObject, "Word");
+		GameObject word = Child(UIRoot, "Word");
 		word.AddComponent<UIPanel>();
 		TooltipLastterController letters = word.AddComponent<TooltipLastterController>();
 		letters.AllLettersForWord = new List<TooltipLastterController.Letter>();
