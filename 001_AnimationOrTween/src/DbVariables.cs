@@ -6,5 +6,5 @@ public static class DbVariables
 	/// <summary>
 	/// Appended to each signed request's fields before hashing; the server holds the same key.
 	/// </summary>
-	public const string DbHashKey = "SantaRunnerDbKey";
+	public const string DbHashKey = "RunnerDbHashKey";
 }

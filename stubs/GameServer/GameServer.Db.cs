@@ -51,7 +51,7 @@ using System.Text.Json;
 public partial class GameServer
 {
 	/// <summary>The key that DbVariables.DbHashKey holds in the game.</summary>
-	public const string DbHashKey = "SantaRunnerDbKey";
+	public const string DbHashKey = "RunnerDbHashKey";
 
 	private const string DbPrefix = "NewSantaRunner/DbScripts/";
 	private const string EmptyReplayData = "<EmptyReplayData>";
