@@ -35,17 +35,6 @@ public class PatchesRandomizerCS : MonoBehaviour
 		this.goNextPatch = this.NewPatch();
 	}
 
-	/// <summary>
-	/// The player passed a checkpoint: the track moves on by one patch.
-	/// </summary>
-	public void NextPatch()
-	{
-		PatchesRandomizerCS.DestroyPatch(this.goPreviousPatch);
-		this.goPreviousPatch = this.goCurrentPatch;
-		this.goCurrentPatch = this.goNextPatch;
-		this.goNextPatch = this.NewPatch();
-	}
-
 	private GameObject NewPatch()
 	{
 		if (this._levelPatch == null)

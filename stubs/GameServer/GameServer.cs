@@ -5,17 +5,15 @@
 // The game's "https://game.example/X" maps to BaseUrl + "X", with the path and query kept.
 //
 // Seeded data:
-//   cap codes (RequestCheck.php CheckCode): CAP123456, CAP234567, CAP345678. The environment
-//     variable GAME_SERVER_CODES (codes split by commas, semicolons or spaces) replaces them.
-//   revive codes (CapsPromo/MIX/ActivateCode.php): REVIVE001, REVIVE002, REVIVE003. The variable
-//     GAME_SERVER_REVIVE_CODES replaces them.
+//   cap codes (RequestCheck.php CheckCode): CAP123456, CAP234567, CAP345678.
+//   revive codes (CapsPromo/MIX/ActivateCode.php): REVIVE001, REVIVE002, REVIVE003.
 //   Codes are matched trimmed and case-insensitively. Each code works once, for any device.
 //   meals.json starts at 12345 (Meals). The leaderboard "Endless Mode Leaderboard" exists as id 1.
 //
 // Addresses and answers (a device is keyed by its identificator / id / uid, all the same DeviceID):
 //   ping_do_not_delete.html                      200 "OK".
 //   NewSantaRunner/meals.json                    {"meals":12345}
-//   NewSantaRunner/week.json                     {"week":W,"year":Y}, the ISO week of Clock().
+//   NewSantaRunner/week.json                     {"week":W,"year":Y}, the ISO week of today.
 //   NewSantaRunner/RegScripts/Register.php       No identificator: {"response":"identificator not isset",...}.
 //     Only ?identificator: {"response":"added"|"isset","name":N,"Isset":F}; "added" the first time.
 //     With any of name/phone/email (empty ones are left unchanged): a name held by another device
@@ -23,7 +21,7 @@
 //     "update is succesfull" (the game's spelling). N is the stored Santa name or "". F holds "N"
 //     for a name, "P" for a phone and "M" for a mail, e.g. "NP".
 //   NewSantaRunner/RegScripts/GetGift.php        ?identificator=&lvl= (stores lvl when > 0) or ?id=.
-//     The first call of the day (Clock().Date) for a device gives
+//     The first call of the day for a device gives
 //     {"response":"available","giftNum":K,"lvl":L}, where K counts tokens across all devices from 1.
 //     Later calls that day give {"response":"day count error","lvl":L}. L is null until a level was sent.
 //     No identificator and no id: {"response":"identificator not isset","lvl":null}.
@@ -96,9 +94,6 @@ public partial class GameServer : IDisposable
 		set { lock (_lock) { _meals = value; } }
 	}
 
-	/// <summary>Gives the server's "today" for the daily gift token and week.json. Tests may move it.</summary>
-	public Func<DateTime> Clock { get; set; } = () => DateTime.Now;
-
 	/// <summary>Every request received, as "METHOD path?query", oldest first (the last 1000).</summary>
 	public IReadOnlyList<string> RequestLog
 	{
@@ -109,11 +104,11 @@ public partial class GameServer : IDisposable
 	{
 		_listener = listener;
 		BaseUrl = "http://127.0.0.1:" + port + "/";
-		foreach (string code in Seed("GAME_SERVER_CODES", DefaultCapCodes))
+		foreach (string code in DefaultCapCodes)
 		{
 			AddCapCode(code);
 		}
-		foreach (string code in Seed("GAME_SERVER_REVIVE_CODES", DefaultReviveCodes))
+		foreach (string code in DefaultReviveCodes)
 		{
 			AddReviveCode(code);
 		}
@@ -241,7 +236,7 @@ public partial class GameServer : IDisposable
 			case "NewSantaRunner/meals.json":
 				return Answer.Json(new { meals = _meals });
 			case "NewSantaRunner/week.json":
-				DateTime now = Clock();
+				DateTime now = DateTime.Now;
 				return Answer.Json(new { week = ISOWeek.GetWeekOfYear(now), year = ISOWeek.GetYear(now) });
 			case "NewSantaRunner/RegScripts/Register.php":
 				return Register(r);
@@ -322,7 +317,7 @@ public partial class GameServer : IDisposable
 		{
 			device.Level = level;
 		}
-		DateTime today = Clock().Date;
+		DateTime today = DateTime.Today;
 		if (device.GiftDay != today)
 		{
 			device.GiftDay = today;
@@ -478,16 +473,6 @@ public partial class GameServer : IDisposable
 	private static string NormalizeCode(string code)
 	{
 		return (code ?? string.Empty).Trim().ToUpperInvariant();
-	}
-
-	private static IEnumerable<string> Seed(string variable, string[] defaults)
-	{
-		string value = Environment.GetEnvironmentVariable(variable);
-		if (string.IsNullOrWhiteSpace(value))
-		{
-			return defaults;
-		}
-		return value.Split(new[] { ',', ';', ' ', '\t', '\n', '\r' }, StringSplitOptions.RemoveEmptyEntries);
 	}
 
 	private sealed class Answer

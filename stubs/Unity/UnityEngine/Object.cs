@@ -112,11 +112,6 @@ namespace UnityEngine
 			}
 			return null;
 		}
-
-		public static T FindObjectOfType<T>() where T : Object
-		{
-			return (T)FindObjectOfType(typeof(T));
-		}
 	}
 
 	public class Component : Object
@@ -214,11 +209,6 @@ namespace UnityEngine
 				if (owner != null && owner.activeInHierarchy && this is MonoBehaviour mb && mb.awoken)
 					EngineLoop.Message(this, value ? "OnEnable" : "OnDisable");
 			}
-		}
-
-		public bool isActiveAndEnabled
-		{
-			get { return _enabled && owner != null && owner.activeInHierarchy; }
 		}
 	}
 

@@ -53,7 +53,6 @@ namespace UnityEngine
 		public static float deltaTime { get; private set; }
 		public static float unscaledDeltaTime { get; private set; }
 		public static float time { get; private set; }
-		public static float realtimeSinceStartup { get; private set; }
 		public static float timeSinceLevelLoad { get { return time; } }
 		public static int frameCount { get; private set; }
 
@@ -63,13 +62,12 @@ namespace UnityEngine
 			unscaledDeltaTime = step;
 			deltaTime = step * timeScale;
 			time += deltaTime;
-			realtimeSinceStartup += step;
 		}
 
 		internal static void Reset()
 		{
 			timeScale = 1f;
-			deltaTime = unscaledDeltaTime = time = realtimeSinceStartup = 0f;
+			deltaTime = unscaledDeltaTime = time = 0f;
 			frameCount = 0;
 		}
 	}

@@ -170,24 +170,9 @@ namespace UnityEngine
 			return Clamp(value, 0f, 1f);
 		}
 
-		public static float Lerp(float a, float b, float t)
-		{
-			return a + (b - a) * Clamp01(t);
-		}
-
 		public static float Abs(float f)
 		{
 			return Math.Abs(f);
-		}
-
-		public static float Min(float a, float b)
-		{
-			return Math.Min(a, b);
-		}
-
-		public static float Max(float a, float b)
-		{
-			return Math.Max(a, b);
 		}
 
 		public static int Max(int a, int b)
