@@ -62,6 +62,7 @@ public class ControllerScriptCS : MonoBehaviour
 		{
 		case SwipeDirection.Jump:
 			PlayerController.Instance.Jump();
+			PlayerControllerSledge.Instance.Jump();
 			if (tutorial)
 			{
 				Tutor.Up();
@@ -76,6 +77,7 @@ public class ControllerScriptCS : MonoBehaviour
 			break;
 		case SwipeDirection.Left:
 			PlayerController.Instance.StrafeLeft();
+			PlayerControllerSledge.Instance.StrafeLeft();
 			if (tutorial)
 			{
 				Tutor.Left();
@@ -83,6 +85,7 @@ public class ControllerScriptCS : MonoBehaviour
 			break;
 		case SwipeDirection.Right:
 			PlayerController.Instance.StrafeRight();
+			PlayerControllerSledge.Instance.StrafeRight();
 			if (tutorial)
 			{
 				Tutor.Right();

@@ -153,6 +153,7 @@ public class InGameScriptCS : MonoBehaviour
 		ControllerScriptCS.Instance.ResetMileage();
 		PowerupsMainControllerCS.Instance.ResetCurrencyUnits();
 		PlayerController.Instance.Alive();
+		PlayerControllerSledge.Instance.Alive();
 		LoginManager.Instance.StartLevelMessages.Show();
 	}
 
@@ -170,6 +171,7 @@ public class InGameScriptCS : MonoBehaviour
 		ControllerScriptCS.Instance.bControlsEnabled = true;
 		NGUIMenuScript.Instance.toggleHUDGroupState(true, true);
 		PlayerController.Instance.Run();
+		PlayerControllerSledge.Instance.Run();
 		SpeedUp.StartRace();
 		ElementsGeneratorCS elements = base.GetComponent<ElementsGeneratorCS>();
 		ServerGiftManager.Instance.GetGiftToken(delegate(ServerGiftManager.GiftInfo info)
@@ -191,6 +193,7 @@ public class InGameScriptCS : MonoBehaviour
 		ControllerScriptCS.Instance.ResetMileage();
 		PowerupsMainControllerCS.Instance.ResetCurrencyUnits();
 		PlayerController.Instance.Alive();
+		PlayerControllerSledge.Instance.Alive();
 		PlayerControllerLevels.Instance.UpdatePlayerPosition();
 		PlayerControllerLevels.Instance.AllDistance = 0;
 		PlayerControllerLevels.Instance.AllGifts = 0;
@@ -256,9 +259,9 @@ public class InGameScriptCS : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The player dies: controls off, a life used, and RaceEnd shows the totals. Only a running
-	/// player dies, so a second report of the same death, as UIRaceEnd's Cancel sends, opens
-	/// nothing.
+	/// The player dies: controls off, the run's gifts added to the coins by the sledge, a life used,
+	/// and RaceEnd shows the totals. Only a running player dies, so a second report of the same
+	/// death, as UIRaceEnd's Cancel sends, opens nothing.
 	/// </summary>
 	public void collidedWithObstacle()
 	{
@@ -269,6 +272,7 @@ public class InGameScriptCS : MonoBehaviour
 		this.bPlayerDead = true;
 		ControllerScriptCS.Instance.bControlsEnabled = false;
 		PlayerController.Instance.Death();
+		PlayerControllerSledge.Instance.Death();
 		LifeManager.UseLife();
 		NGUIMenuScript.Instance.ShowMenu(NGUIMenuScript.NGUIMenus.RaceEnd);
 	}

@@ -72,6 +72,17 @@ public class DeathTests
 	}
 
 	[Fact]
+	public void DeathAddsTheRunsGiftsToTheCoins()
+	{
+		Run();
+		int coins = Finances.Coins;
+		Play.Do("meet gift", "meet gift", "meet obstacle", "click RaceEndCancel");
+		Assert.Equal(coins + 2, Finances.Coins);
+		Play.Do("click StartMenuButton");
+		Assert.StartsWith("[ShopHome] " + (coins + 2) + " (", Play.Do("click ShopButton"));
+	}
+
+	[Fact]
 	public void TheLastLifeSetsLevelDone()
 	{
 		Run();
