@@ -37,12 +37,13 @@ public static partial class Scene
 		Login.EnterCodeInternetError = noConnect;
 
 		// The revive offer that setupDeathMenu's ShowEnterCode opens: a code, a friend invited, or an ad.
-		ScreenBase revive = Popup(Popups, "ReviveCode");
+		ScreenBase revive = Popup(Popups, "CodeEnter");
 		Label(revive.gameObject, "ReviveCodeText", "Fyll i en kod för att fortsätta");
 		NotificationCodeEnter codeEnter = revive.gameObject.AddComponent<NotificationCodeEnter>();
 		codeEnter.WrongCode = wrong;
 		codeEnter.UIMessage = message;
 		codeEnter.CodeEnter = TextField(revive.gameObject, "ReviveCodeInput");
+		codeEnter.Captcha = TextField(revive.gameObject, "ReviveCaptcha");
 		codeEnter.Check = Captcha(revive.gameObject, "ReviveCaptchaCode");
 		codeEnter.Ok = Button<UIButton>(revive.gameObject, "ReviveOk");
 		codeEnter.Close = Button<UIButton>(revive.gameObject, "ReviveClose");
@@ -51,6 +52,7 @@ public static partial class Scene
 		codeEnter.SendInvite = Button<UIButton>(codeEnter.GoInvite, "InviteSend");
 		codeEnter.GoShowAd = Child(revive.gameObject, "Ad");
 		codeEnter.ShowAd = Button<UIButton>(codeEnter.GoShowAd, "AdShow");
+		Login.EnterCode = revive;
 
 		GameObject gameOver = Menu(NGUIMenuScript.NGUIMenus.GameOver);
 		Label(gameOver, "GameOverText", "Spelet är slut");
@@ -58,8 +60,7 @@ public static partial class Scene
 		CouponButton(Menu(NGUIMenuScript.NGUIMenus.ChangeLevel), "CouponButton");
 
 		// The coupon's phone forms; the same number twice is answered by the "issued" popup.
-		// CloseNameButtonHandler's coupon path needs a "CouponPopup..." name, so "CodeEnter" closes to game over.
-		PhoneForm<HidePopupHandler>(Login.CouponGetEnterNumber, "Coupon", "Du har vunnit en kupong! Ange ditt telefonnummer:", false);
+		PhoneForm<CloseNameButtonHandler>(Login.CouponGetEnterNumber, "Coupon", "Du har vunnit en kupong! Ange ditt telefonnummer:", false);
 		PhoneForm<CloseNameButtonHandler>(Login.WrongNumberPhone, "WrongNumber", "Ogiltigt telefonnummer. Försök igen:", false);
 		PhoneForm<CloseNameButtonHandler>(Login.CouponGetEnterNumberWrong, "CouponWrong", "Ogiltigt telefonnummer. Försök igen:", false);
 		PhoneForm<CloseNameButtonHandler>(Login.CouponGetEnterNumberNoConnect, "CouponNoConnect", "Ingen anslutning", true);

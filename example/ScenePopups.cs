@@ -42,10 +42,9 @@ public static partial class Scene
 		Login.BackMessageCoupone.SetActive(false);
 		Login.TutorDone = Screen(Popups, "TutorDone");
 		Login.PopupLifeEndMessages = Screen(Popups, "PopupLifeEndMessages");
-		Login.CouponGetEnterNumber = Screen(Popups, "CodeEnter");
+		Login.CouponGetEnterNumber = Login.CouponBase;
 		Login.CouponGetEnterNumberWrong = Screen(Popups, "CodeEnterWrongNumber");
 		Login.CouponGetEnterNumberNoConnect = Screen(Popups, "CodeEnterNoConnect");
-		Login.EnterCode = Login.CouponGetEnterNumber;
 	}
 
 }

@@ -64,7 +64,7 @@ public class ConnectivityPollManager : MonoBehaviour
 			{
 				_hasInternet = false;
                 AVDebug.Log("INTERNET CONNECTION CHANGED?: NOT REACHABLE  Sending notification");
-                GenericNotificationCenter<CoreNotificationType, CoreNotification>.Post( CoreNotificationType.ConnectivityChange, _hasPingedDestination );
+                GenericNotificationCenter<CoreNotificationType, CoreNotification>.Post( CoreNotificationType.ConnectivityChange, _hasInternet );
 			}
 			
 			yield return new WaitForSeconds(TIME_BETWEEN_PINGS);

@@ -20,11 +20,9 @@ public class GenericUINotification : MonoBehaviour
         screen = GetComponent<ScreenBase>();
 
         Debug.Log("AddListener");
-        // All three types route to the same handler, so none of them uses ShowDialogNotification
-        // or ShowDialogNotificationError below.
         NotificationCenter.AddListener(OnShowGenericNotification, NotificationType.ShowGenericNotification);
-        NotificationCenter.AddListener(OnShowGenericNotification, NotificationType.ShowDialogNotification);
-        NotificationCenter.AddListener(OnShowGenericNotification, NotificationType.ShowDialogNotificationError);
+        NotificationCenter.AddListener(ShowDialogNotification, NotificationType.ShowDialogNotification);
+        NotificationCenter.AddListener(ShowDialogNotificationError, NotificationType.ShowDialogNotificationError);
     }
 
     private void OnDestroy()
@@ -32,8 +30,8 @@ public class GenericUINotification : MonoBehaviour
         // Listeners must be removed here because the center is global and would otherwise keep
         // calling a destroyed object.
         NotificationCenter.RemoveListener(OnShowGenericNotification, NotificationType.ShowGenericNotification);
-        NotificationCenter.RemoveListener(OnShowGenericNotification, NotificationType.ShowDialogNotification);
-        NotificationCenter.RemoveListener(OnShowGenericNotification, NotificationType.ShowDialogNotificationError);
+        NotificationCenter.RemoveListener(ShowDialogNotification, NotificationType.ShowDialogNotification);
+        NotificationCenter.RemoveListener(ShowDialogNotificationError, NotificationType.ShowDialogNotificationError);
     }
 
     public void OnShowGenericNotification(Notification note)

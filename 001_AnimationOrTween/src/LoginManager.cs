@@ -211,7 +211,7 @@ public class LoginManager : MonoBehaviour {
             EnterCodeWrong = (ScreenBase)GameObject.Find("CodeEnterWrong").GetComponent(typeof(ScreenBase));
             EnterCodeInternetError = (ScreenBase)GameObject.Find("CodeEnterWrongNoConnect").GetComponent(typeof(ScreenBase));
 
-            CouponGetEnterNumber = (ScreenBase)GameObject.Find("CodeEnter").GetComponent(typeof(ScreenBase));
+            CouponGetEnterNumber = (ScreenBase)GameObject.Find("CouponPopup").GetComponent(typeof(ScreenBase));
             EnterCodeWrong = (ScreenBase)GameObject.Find("CodeEnterWrong").GetComponent(typeof(ScreenBase));
             EnterCodeInternetError = (ScreenBase)GameObject.Find("CodeEnterWrongNoConnect").GetComponent(typeof(ScreenBase));
 

@@ -45,6 +45,7 @@ public class NotificationCodeEnter : MonoBehaviour
 
     public UIInput emailFriend;
     public UIInput CodeEnter;
+    public UIInput Captcha;
 
     public UIButton Ok;
     public UIButton SendInvite;
@@ -311,7 +312,7 @@ public class NotificationCodeEnter : MonoBehaviour
         }
 
 
-        if (Check.Check(emailFriend.value))
+        if (Check.Check(Captcha.value))
         {
             Debug.LogWarning("capcha ok");
         }
@@ -320,7 +321,7 @@ public class NotificationCodeEnter : MonoBehaviour
             Debug.LogWarning("capcha fail");
         }
 
-        if (Check.Check(emailFriend.value))
+        if (Check.Check(Captcha.value))
         {
 
 

@@ -126,8 +126,8 @@ public class NotificationCodeEnterNoConnect : MonoBehaviour
                             break;
 
                         case RegisterCodeMIX.ActivateStates.RequestOrNetworkError:
-                            NotificationCenter.Post(NotificationType.ShowInternetWrong);
                             screen.Hide();
+                            NotificationCenter.Post(NotificationType.ShowInternetWrong);
                             /* tried to reach server, could not. */
                             break;
 

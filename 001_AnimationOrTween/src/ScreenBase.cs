@@ -14,6 +14,7 @@ public class ScreenBase : MonoBehaviour
 
     private UIElementTransition[] _elements;
     private bool _isStarted;
+    private Coroutine _hideCoroutine;
 
     public bool showOnStart = true;
 
@@ -47,6 +48,9 @@ public class ScreenBase : MonoBehaviour
         {
             throw;
         }
+        // A hide still pending from a recent Hide would deactivate the screen just shown.
+        if (_hideCoroutine != null)
+            StopCoroutine(_hideCoroutine);
         // Before Start has run, Show only activates the object; Start then shows it if showOnStart
         // is set.
         if (!_isStarted)
@@ -78,7 +82,7 @@ public class ScreenBase : MonoBehaviour
         // Coroutines cannot start on an inactive object, so hiding an already inactive screen
         // fires no OnHideComplete.
         if (this.gameObject.activeSelf)
-            StartCoroutine(OnHideTransitionsCompleteCoroutine());
+            _hideCoroutine = StartCoroutine(OnHideTransitionsCompleteCoroutine());
     }
 
     #region Private helpers

@@ -4,8 +4,7 @@ public class TriggerEnterInput : MonoBehaviour
 {
     public void OnClick()
     {
-        // The popup name is compared with a trailing space, so the match is exact to that name.
-        if (this.transform.parent.parent.name == "CouponPopup" || this.transform.parent.parent.name == "CouponPopupWrongNumber ")
+        if (this.transform.parent.parent.name == "CouponPopup" || this.transform.parent.parent.name == "CouponPopupWrongNumber")
         {
 
             Debug.Log(this.transform.parent.parent.name + "!!!!");

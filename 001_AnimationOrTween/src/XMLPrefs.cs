@@ -10,7 +10,7 @@ public class XMLPrefs  {
 		XmlSerializer	serializer = new XmlSerializer (typeof (T));
 		using (MemoryStream stream = new MemoryStream ()) {
 			serializer.Serialize (stream, instance);
-			PlayerPrefs.SetString (name, Encoding.ASCII.GetString (stream.ToArray ()));
+			PlayerPrefs.SetString (name, Encoding.UTF8.GetString (stream.ToArray ()));
 		}
 	}
 
@@ -19,7 +19,7 @@ public class XMLPrefs  {
 			return default (T);
 		XmlSerializer serializer = new XmlSerializer (typeof (T));
 		using (MemoryStream stream =
-		       new MemoryStream (Encoding.ASCII.GetBytes (PlayerPrefs.GetString (name)))) {
+		       new MemoryStream (Encoding.UTF8.GetBytes (PlayerPrefs.GetString (name)))) {
 			XmlReaderSettings settings = new XmlReaderSettings ();
 			settings.ProhibitDtd = true;
 			settings.XmlResolver = null;

@@ -147,10 +147,30 @@ public class DeathTests
 		screen = Play.Do("click WrongCodeOk");
 		Assert.Contains("[CodeEnterWrongNoConnect] Ingen anslutning. Försök igen:", screen);
 		Assert.DoesNotContain("[CodeEnterWrong]", screen);
-		screen = Play.Do("online", "wait 3.5");
-		screen = Play.Do("type NoConnectCode REVIVE-T2", "type NoConnectCaptcha " + Captcha(screen, "NoConnectCaptchaCode"), "click NoConnectOk");
+		string captcha = Captcha(Play.Do("online", "wait 3.5"), "NoConnectCaptchaCode");
+		// Failing again keeps this screen for another try.
+		Play.Do("type NoConnectCode REVIVE-T2", "type NoConnectCaptcha " + captcha);
+		Application.internetReachability = NetworkReachability.NotReachable;
+		Assert.Contains("[CodeEnterWrongNoConnect]", Play.Do("click NoConnectOk"));
+		Play.Do("online", "wait 3.5");
+		screen = Play.Do("type NoConnectCode REVIVE-T2", "type NoConnectCaptcha " + captcha, "click NoConnectOk");
 		Assert.DoesNotContain("[CodeEnterWrongNoConnect]", screen);
 		Assert.Matches(@"lives 4 \[", screen);
+	}
+
+	[Fact]
+	public void ReviveScreenSendsTheCodeWithItsCaptcha()
+	{
+		Run();
+		Play.Do("meet obstacle", "click RaceEndCancel");
+		// Its notice closes it at once (the step is forced), so the test opens it.
+		Host.Find("CodeEnter").GetComponent<ScreenBase>().Show();
+		string screen = Play.Do("wait 1");
+		Play.Server.AddReviveCode("REVIVE-T3");
+		screen = Play.Do("type ReviveCodeInput REVIVE-T3", "type ReviveCaptcha " + Captcha(screen, "ReviveCaptchaCode"), "click ReviveOk");
+		Assert.Contains(Play.Server.RequestLog, r => r.Contains("ActivateCode") && r.Contains("REVIVE-T3"));
+		Assert.DoesNotContain("[CodeEnter]", screen);
+		Assert.Contains("[PauseCounter]", screen);
 	}
 
 	[Fact]
@@ -168,14 +188,15 @@ public class DeathTests
 		string phone = "07" + new System.Random().Next(10000000, 99999999);
 		Assert.Contains("[LevelInfo] Nivå 1 är klar | Grattis (LevelDoneOk)", FinishLevel(true));
 		string screen = Play.Do("click LevelDoneOk");
-		Assert.Contains("[CodeEnter] Du har vunnit en kupong!", screen);
+		Assert.Contains("[CouponPopup] Du har vunnit en kupong!", screen);
+		// The form gives way to the wrong-number popup.
 		screen = Play.Do("type CouponTelephone 123", "click CouponOk");
-		Assert.Contains("[WrongMessages] Ogiltigt telefonnummer", screen);
-		Assert.Contains("[CouponPopupWrongNumber]", screen);
-		Play.Do("click WrongMessagesClose", "click WrongNumberClose");
+		Assert.Contains("[CouponPopupWrongNumber] Ogiltigt telefonnummer", screen);
+		Assert.DoesNotContain("[CouponPopup]", screen);
+		Play.Do("click WrongNumberClose", "click CouponButton");
 		// Unticked, OK sends nothing.
 		screen = Play.Do("type CouponTelephone " + phone, "click CouponOk");
-		Assert.Contains("[CodeEnter]", screen);
+		Assert.Contains("[CouponPopup]", screen);
 		screen = Play.Do("type CouponTelephone " + phone, "click CouponConditionsCheckBox", "click CouponOk");
 		Assert.Contains(Play.Server.RequestLog, r => r.Contains("couponToken_V3b.php") && r.Contains("phone=46" + phone));
 		Assert.StartsWith("[ChangeLevel] (BackButton, Level1, Level2, Level3)", screen);
@@ -196,17 +217,15 @@ public class DeathTests
 	{
 		FinishLevel(true);
 		Play.Do("click LevelDoneOk");
+		// The form closes to the levels, its coupon button on.
 		string screen = Play.Do("click CouponClose");
-		Assert.StartsWith("[GameOver] Spelet är slut (StartMenuButton", screen);
-		Assert.Contains("GameOverCouponButton", screen);
-		Assert.DoesNotContain("[CodeEnter]", screen);
-		// The wrong-number popup closes to the levels, its coupon button on.
-		// OK on the placeholder fails as a wrong number.
-		Assert.Contains("[WrongMessages] Ogiltigt telefonnummer", Play.Do("click GameOverCouponButton", "click CouponOk"));
-		Play.Do("click WrongMessagesClose");
+		Assert.StartsWith("[ChangeLevel] (BackButton, Level1, Level2, Level3, CouponButton)", screen);
+		Assert.DoesNotContain("[CouponPopup]", screen);
+		Assert.Equal(1, PlayerPrefs.GetInt("CloseEnterNumber"));
+		// OK on the placeholder fails as a wrong number; that popup closes the same way.
+		Assert.Contains("[CouponPopupWrongNumber]", Play.Do("click CouponButton", "click CouponOk"));
 		screen = Play.Do("click WrongNumberClose");
 		Assert.StartsWith("[ChangeLevel] (BackButton, Level1, Level2, Level3, CouponButton)", screen);
-		Assert.Equal(1, PlayerPrefs.GetInt("CloseEnterNumber"));
 	}
 
 	[Fact]

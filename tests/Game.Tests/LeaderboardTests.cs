@@ -73,16 +73,15 @@ public class LeaderboardTests
 		Assert.Contains("(BackButton, LeaderboardInfoButton, Up, Down)", Play.Do("click TopButton", "wait 1"));
 		Assert.Equal(20, UILeaderBoard.Instance.scores.Count);
 		Assert.Equal(55f, panel.localPosition.y, 0);
-		// Twenty rows reach 20 * 40 - 300 = 500: down moves twice, then hands over to up.
-		Play.Do("click Down", "wait 1");
+		// Twenty rows reach 20 * 40 - 300 = 500: down moves from within it and hands over to up once past it.
+		Assert.Contains("(BackButton, LeaderboardInfoButton, Up, Down)", Play.Do("click Down", "wait 1"));
 		Assert.Equal(405f, panel.localPosition.y, 0);
-		Play.Do("click Down", "wait 1");
-		Assert.Equal(755f, panel.localPosition.y, 0);
 		Assert.Contains("(BackButton, LeaderboardInfoButton, Up)", Play.Do("click Down", "wait 1"));
 		Assert.Equal(755f, panel.localPosition.y, 0);
-		Play.Do("click Up", "wait 1", "click Up", "wait 1");
+		Assert.Contains("(BackButton, LeaderboardInfoButton, Up)", Play.Do("click Up", "wait 1"));
+		Assert.Equal(405f, panel.localPosition.y, 0);
+		Assert.Contains("(BackButton, LeaderboardInfoButton, Down)", Play.Do("click Up", "wait 1"));
 		Assert.Equal(55f, panel.localPosition.y, 0);
-		Assert.Contains("(BackButton, LeaderboardInfoButton, Down)", Play.Do("click Up"));
 	}
 
 	[Fact]

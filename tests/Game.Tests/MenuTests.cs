@@ -31,8 +31,13 @@ public class MenuTests
 	{
 		Play.Start();
 		Play.PassAge();
+		object posted = null;
+		System.Action<CoreNotification> listener = note => posted = note.data;
+		GenericNotificationCenter<CoreNotificationType, CoreNotification>.AddListener(listener, CoreNotificationType.ConnectivityChange);
 		Play.Do("offline", "wait 3.5");
+		GenericNotificationCenter<CoreNotificationType, CoreNotification>.RemoveListener(listener, CoreNotificationType.ConnectivityChange);
 		Assert.False(ConnectivityPollManager.HasInternet);
+		Assert.Equal(false, posted);
 		string screen = Play.Do("click TopButton");
 		Assert.Contains("[WrongConnectMessages]", screen);
 		Assert.DoesNotContain("[LeaderBoardNew]", screen);
@@ -45,5 +50,11 @@ public class MenuTests
 		NotificationCenter.Post(NotificationType.ShowGenericNotification, "Hej tomten");
 		Assert.Contains("[GenericNotification] Hej tomten", Play.Do("wait 1"));
 		Assert.DoesNotContain("Hej tomten", Play.Do("wait 3"));
+		// A dialog shows its buttons and stays until closed.
+		GenericUINotification notice = Host.Find("GenericNotification").GetComponent<GenericUINotification>();
+		NotificationCenter.Post(NotificationType.ShowDialogNotification, "Vill du fortsätta?");
+		Assert.Contains("[GenericNotification] Vill du fortsätta?", Play.Do("wait 4"));
+		Assert.True(notice.SectionDialogButton.activeSelf);
+		Assert.False(notice.SectionErrorButton.activeSelf);
 	}
 }

@@ -191,6 +191,8 @@ public class ShopTests : IDisposable
 		Assert.Equal(720, background.height);
 		Assert.False(Host.Find("GC").activeSelf);
 		Assert.Contains(Host.Find("Trailer").GetComponent<TrailerController>().Tracks, t => t.activeSelf);
+		XMLPrefs.Save("Tomte", "Rudolf Åström");
+		Assert.Equal("Rudolf Åström", XMLPrefs.Load<string>("Tomte"));
 
 		GameObject board = Host.Find("AdBoard");
 		int shown = Array.IndexOf(board.GetComponent<SwitchAd>().Materials, board.GetComponent<MeshRenderer>().sharedMaterial);

@@ -231,6 +231,11 @@ namespace UnityEngine
 			return c;
 		}
 
+		public void StopCoroutine(Coroutine routine)
+		{
+			routine.Finish();
+		}
+
 		public void StopAllCoroutines()
 		{
 			foreach (Coroutine c in coroutines.ToList())
