@@ -85,7 +85,11 @@ public class CodeColaHelper: MonoBehaviour {
     
     yield return download;
 
-    if(download.text == "1")
+    if(!string.IsNullOrEmpty(download.error))
+    {
+      AddAnswerWindow(download.error + "\nTap to close.");
+    }
+    else if(download.text == "1")
     {
       LifeManager.BottleCap();
       AddAnswerWindow(null);
@@ -110,7 +114,11 @@ public class CodeColaHelper: MonoBehaviour {
     WWW download = new WWW("https://game.example/NewSantaRunner/RequestCheck.php", form);
     yield return download;
 
-    int.TryParse(download.text, out _Count);
+    int count;
+    if(string.IsNullOrEmpty(download.error) && int.TryParse(download.text, out count))
+    {
+      _Count = count;
+    }
     yield break;
   }
 

@@ -39,6 +39,11 @@ public class ConnectivityPollManager : MonoBehaviour
 			if (isNetworkReachable)
 			{
                 yield return StartCoroutine(TestConnectionCoroutine());
+				// Only consecutive failures count towards a disconnection.
+				if (_hasPingedDestination)
+				{
+					_failedPings = 0;
+				}
 				if (_hasPingedDestination != _hasInternet)
 				{
 					if (!_hasPingedDestination)

@@ -67,8 +67,8 @@ public class CreastmasTree:MonoBehaviour{
 						// 25000) / 100000 = 0.75.
 						Current.fillAmount = 1/Max * (Max-meals);
 						Debug.Log (meals+ Current.fillAmount);
-						// The stars swap only when meals equals Max exactly.
-						if(meals == Max)
+						// The stars swap once meals reach Max.
+						if(meals >= Max)
 						{
 								CurrentStar.gameObject.SetActive(false);
 								WhiteStar.gameObject.SetActive(true);

@@ -44,9 +44,11 @@ public class EnterPhoneButton : MonoBehaviour
 				}
 				if (ChekingTelephone (Telephone.text) && CheckBoxConditionsHandler.Check) {
 						// The leaderboard opens at once. The Phone pref is set only when the
-						// registration callback runs, whatever state it reports.
+						// registration callback reports the update done.
 						ServerGiftManager.Instance.RegisterPhone (Telephone.text, (ServerGiftManager.RegistrationStates states) => {
-								onDonePhone ();
+								if (states == ServerGiftManager.RegistrationStates.UpdateDone) {
+										onDonePhone ();
+								}
 
 						});
 						NGUIMenuScript.Instance.CurStatePopup = NGUIMenuScript.StatesMenuForPopup.Popup;

@@ -265,24 +265,25 @@ public class NotificationCodeEnter : MonoBehaviour
     private void OnEnable()
     {
 
-        // Once per calendar day the add-life step is reset to 0; only the day of the month is
-        // compared, so the same day in another month is not seen as a new day.
+        // Once per calendar day the add-life step is reset to 0. The date is kept as yyyymmdd,
+        // so the same day of another month is a new day.
         System.DateTime dateTime = System.DateTime.Now;
+        int today = dateTime.Year * 10000 + dateTime.Month * 100 + dateTime.Day;
         int OldDays = 0;
 
         OldDays = PlayerPrefs.GetInt("OldDate", 0);
-        // A stored 0 means no date was saved yet, since a real day of the month is never 0.
+        // A stored 0 means no date was saved yet, since a real date is never 0.
         if (OldDays == 0)
         {
-            OldDays = System.DateTime.Now.Day;
+            OldDays = today;
             PlayerPrefs.SetInt("OldDate", OldDays);
         }
         else
         {
-            if (OldDays != dateTime.Day)
+            if (OldDays != today)
             {
                 PlayerPrefs.SetInt("AddLifeStep", 0);
-                PlayerPrefs.SetInt("OldDate", dateTime.Day);
+                PlayerPrefs.SetInt("OldDate", today);
             }
         }
         PlayerPrefs.Save();

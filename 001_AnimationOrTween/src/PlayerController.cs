@@ -174,6 +174,7 @@ public partial class PlayerController : MonoBehaviour
 			gameObject.SendMessage("SetAtack", false, SendMessageOptions.DontRequireReceiver);
 		}
 		this.AttackParticle.SetActive(false);
+		this._slides++;
 		this.SwitchState("Slide", 0.7f, true);
 		this.InSlide = true;
 	}
@@ -248,7 +249,13 @@ public partial class PlayerController : MonoBehaviour
 
 	private IEnumerator SwitchBack(string state, float time, bool value)
 	{
+		int slide = this._slides;
 		yield return new WaitForSeconds(time);
+		// A newer slide's own timer ends it.
+		if (state == "Slide" && slide != this._slides)
+		{
+			yield break;
+		}
 		this._animator.SetBool(state, value);
 		// A slide already ended by a jump still reaches this when its timer fires, so
 		// RestoreNoSlide is broadcast again.
@@ -276,6 +283,8 @@ public partial class PlayerController : MonoBehaviour
 	private bool InAir;
 
 	private bool InSlide;
+
+	private int _slides;
 
 	private Vector3 mouseDownPosition;
 

@@ -275,7 +275,7 @@ public class ServerGiftManager : MonoBehaviour
         else
         {
             string res = string.Empty;
-            var response = (JsonObject)Json.decode(www.text);
+            var response = Json.decode(www.text) as JsonObject;
             if (response == null) res = result;
             else if (response != null) res = response["response"] == null ? string.Empty : response["response"].ToString().ToLower();
             Debug.Log(res);
@@ -341,7 +341,8 @@ public class ServerGiftManager : MonoBehaviour
         }
         else
         {
-            string response = ((JsonObject)Json.decode(www.text))["meals"].ToString().ToLower();
+            var answer = Json.decode(www.text) as JsonObject;
+            string response = answer == null || answer["meals"] == null ? string.Empty : answer["meals"].ToString().ToLower();
             int result = 0;
             if (int.TryParse(response, out result))
             {
@@ -411,7 +412,12 @@ public class ServerGiftManager : MonoBehaviour
         {
             // The flags are updated before the switch, so they are set even when the answer maps
             // to Error. Example: "Isset" of "PM" sets both phone and mail.
-            var response = (JsonObject)Json.decode(www.text);
+            var response = Json.decode(www.text) as JsonObject;
+            if (response == null)
+            {
+                onDone(RegistrationStates.Error, string.Empty);
+                yield break;
+            }
             string answer = response["response"].ToString().ToLower();
             string santaName = response["name"] == null ? string.Empty : response["name"].ToString();
             string setted = response["Isset"] == null ? string.Empty : response["Isset"].ToString();
@@ -510,7 +516,12 @@ public class ServerGiftManager : MonoBehaviour
         }
         else
         {
-            var response = (JsonObject)Json.decode(www.text);
+            var response = Json.decode(www.text) as JsonObject;
+            if (response == null)
+            {
+                onDone(RegistrationStates.Error);
+                yield break;
+            }
             string answer = response["response"].ToString().ToLower();
             // SantaNameProvided changes only while RegistrationManager holds no current name.
             if (string.IsNullOrEmpty(RegistrationManager.Instance.CurName))
@@ -607,8 +618,8 @@ public class ServerGiftManager : MonoBehaviour
         }
         else
         {
-            var response = (JsonObject)Json.decode(www.text);
-            if (response.ContainsKey("lvl"))
+            var response = Json.decode(www.text) as JsonObject;
+            if (response != null && response.ContainsKey("lvl"))
             {
                 string lvl = response["lvl"] == null ? string.Empty : response["lvl"].ToString();
                 if (!string.IsNullOrEmpty(lvl))
@@ -697,7 +708,7 @@ public class ServerGiftManager : MonoBehaviour
         else
         {
             bool done = false;
-            var answer = (JsonObject)Json.decode(www.text);
+            var answer = Json.decode(www.text) as JsonObject ?? new JsonObject();
             // Matches against the whole serialized answer, keys and values alike. "issued" is
             // tested first, so an answer containing both words leaves done false.
             if (answer.ToString().Contains("issued"))

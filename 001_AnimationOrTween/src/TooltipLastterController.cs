@@ -161,6 +161,8 @@ public class TooltipLastterController : MonoBehaviour
             if (WordDone)
             {
                 PontWords += 1000;
+                // The completion popup takes the place of an info popup still showing.
+                ActivateInfoScreen.Hide();
                 CompliteWordScreen.Show();
             }
             else
@@ -177,8 +179,8 @@ public class TooltipLastterController : MonoBehaviour
             {
                 timerShow = defoultTimer;
                 show = false;
-                // WordDone is read again at hide time, so the popup that gets hidden matches the
-                // one shown only if WordDone did not change meanwhile.
+                // WordDone is read again at hide time; a completed word has already hidden the
+                // info popup.
                 if (WordDone)
                 {
                     CompliteWordScreen.Hide();
