@@ -1,5 +1,5 @@
-// The host's part: the scene's objects for issue 6's jobs: the revive-code screens after a death, the game
-// over's buttons, and the phone forms of the coupon won in a level.
+// The host's part: the revive-code screens after a death, the game over's buttons, and the phone forms of
+// the coupon won in a level.
 using UnityEngine;
 
 public static partial class Scene

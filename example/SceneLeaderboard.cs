@@ -1,5 +1,5 @@
-// The host's part: the scene's objects for issue 7's jobs: the leaderboard with its scroll buttons, the
-// publish button on game over, and the web database with its debug panel.
+// The host's part: the leaderboard with its scroll buttons, the publish button on game over, and the web
+// database with its debug panel.
 using UnityEngine;
 
 public static partial class Scene

@@ -1,5 +1,4 @@
-// The host's part: the scene's objects for issue 8's jobs: the Christmas tree and cap codes, the shop,
-// the settings and links, and the helpers.
+// The host's part: the Christmas tree and cap codes, the shop, the settings and links, and the helpers.
 using System.Collections.Generic;
 using UnityEngine;
 
