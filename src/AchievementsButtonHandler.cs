@@ -24,6 +24,6 @@ public class AchievementsButtonHandler : MonoBehaviour
 
         NGUIMenuScript.Instance.ShowMenu(NGUIMenuScript.NGUIMenus.LeaderBoardNew);
 
-        NGUITools.SetActive((GameObject) transform.parent.gameObject, false);
+        NGUITools.SetActive(transform.parent.gameObject, false);
     }
 }

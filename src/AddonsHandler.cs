@@ -15,7 +15,7 @@ public class AddonsHandler : MonoBehaviour {
 			Destroy(this.gameObject);
 		}else{
 			_instance = this;
-			GameObject tempAddons = (GameObject)Instantiate(_addons);
+			GameObject tempAddons = Instantiate(_addons);
 			tempAddons.transform.parent = transform;
 			DontDestroyOnLoad(this.gameObject);
 		}

@@ -10,7 +10,7 @@ public class AgeCompetitionHandler : MonoBehaviour
     private void OnClick()
     {
         NGUIMenuScript.Instance.ShowMenu(MenuTransaction);
-        NGUITools.SetActive((GameObject)transform.parent.gameObject, false);
+        NGUITools.SetActive(transform.parent.gameObject, false);
         RegistrationManager.Instance.PopupAge.gameObject.SetActive(true);
     }
 }

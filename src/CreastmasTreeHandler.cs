@@ -24,6 +24,6 @@ public class CreastmasTreeHandler : MonoBehaviour
 
         NGUIMenuScript.Instance.ShowMenu(NGUIMenuScript.NGUIMenus.CreastmasTree);
 
-        NGUITools.SetActive((GameObject) transform.parent.gameObject, false);
+        NGUITools.SetActive(transform.parent.gameObject, false);
     }
 }

@@ -15,6 +15,6 @@ public class FacebookButtonHandler : MonoBehaviour
     {
         // No connection check here, so the login menu also opens offline.
         hNGUIMenuScript.ShowMenu(NGUIMenuScript.NGUIMenus.LoginFacebook);
-        NGUITools.SetActive((GameObject) transform.parent.gameObject, false);
+        NGUITools.SetActive(transform.parent.gameObject, false);
     }
 }

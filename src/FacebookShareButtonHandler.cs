@@ -23,6 +23,6 @@ public class FacebookShareButtonHandler : MonoBehaviour
         hNGUIMenuScript.ShowMenu(NGUIMenuScript.NGUIMenus.FBShare);
         // Hides the grandparent, not the parent. The button must sit two levels below the panel it
         // closes, or the wrong object goes inactive.
-        NGUITools.SetActive((GameObject) transform.parent.parent.gameObject, false);
+        NGUITools.SetActive(transform.parent.parent.gameObject, false);
     }
 }

@@ -23,6 +23,6 @@ public class GetLifeButtonHandler : MonoBehaviour
         hNGUIMenuScript.ShowMenu(NGUIMenuScript.NGUIMenus.SendSms);
         // Like the share button, this hides the grandparent. It runs only when online, since the
         // offline branch returns earlier.
-        NGUITools.SetActive((GameObject) transform.parent.parent.gameObject, false);
+        NGUITools.SetActive(transform.parent.parent.gameObject, false);
     }
 }

@@ -20,6 +20,6 @@ public class InstructionButtonHandler : MonoBehaviour
     {
         hNGUIMenuScript.ShowMenu(NGUIMenuScript.NGUIMenus.InstructionsMenu);
 
-        NGUITools.SetActive((GameObject) transform.parent.gameObject, false);
+        NGUITools.SetActive(transform.parent.gameObject, false);
     }
 }

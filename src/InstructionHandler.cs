@@ -17,6 +17,6 @@ public class InstructionHandler : MonoBehaviour
         // button's parent panel.
         hNGUIMenuScript.ShowMenu(NGUIMenuScript.NGUIMenus.InstructionsMenu);
 
-        NGUITools.SetActive((GameObject) transform.parent.gameObject, false);
+        NGUITools.SetActive(transform.parent.gameObject, false);
     }
 }

@@ -7,6 +7,6 @@ public class LiderboardInfoButtonHandler : MonoBehaviour
         NGUIMenuScript.Instance.ShowMenu(NGUIMenuScript.NGUIMenus.LiderboardInfo);
         
         // Hides this button's parent panel once the info menu is shown.
-        NGUITools.SetActive((GameObject) transform.parent.gameObject, false);
+        NGUITools.SetActive(transform.parent.gameObject, false);
     }
 }

@@ -16,6 +16,6 @@ public class MissionsButtonHandler : MonoBehaviour
         hNGUIMenuScript.ShowMenu(NGUIMenuScript.NGUIMenus.MissionsMenu);
         // Deactivates the parent panel after showing missions, so the button goes inactive with
         // it.
-        NGUITools.SetActive((GameObject) transform.parent.gameObject, false);
+        NGUITools.SetActive(transform.parent.gameObject, false);
     }
 }

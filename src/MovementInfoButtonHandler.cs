@@ -6,6 +6,6 @@ public class MovementInfoButtonHandler : MonoBehaviour
     {
         NGUIMenuScript.Instance.ShowMenu(NGUIMenuScript.NGUIMenus.MovementInfo);
         // Hides the parent panel, which also hides this button.
-        NGUITools.SetActive((GameObject) transform.parent.gameObject, false);
+        NGUITools.SetActive(transform.parent.gameObject, false);
     }
 }

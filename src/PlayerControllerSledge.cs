@@ -37,7 +37,7 @@ public class PlayerControllerSledge : MonoBehaviour
 				this.lastTap = Time.time;
 			}
 		}
-		base.transform.localScale = Vector3.Lerp(base.transform.localScale, Vector3.one * (float)((!this.InRage) ? 1 : 2), Time.deltaTime);
+		base.transform.localScale = Vector3.Lerp(base.transform.localScale, Vector3.one * ((!this.InRage) ? 1 : 2), Time.deltaTime);
 	}
 
 	public void Jump()

@@ -15,6 +15,6 @@ public class ShopButtonHandler : MonoBehaviour
     private void OnClick()
     {
         hNGUIMenuScript.ShowMenu(NGUIMenuScript.NGUIMenus.ShopHome);
-        NGUITools.SetActive((GameObject) transform.parent.gameObject, false);
+        NGUITools.SetActive(transform.parent.gameObject, false);
     }
 }

@@ -6,6 +6,6 @@ public class TreeCodeEnterInfoButtonHandler : MonoBehaviour
     {
         NGUIMenuScript.Instance.ShowMenu(NGUIMenuScript.NGUIMenus.EnterCodeInfo);
         // Closes the parent panel after the code entry info opens.
-        NGUITools.SetActive((GameObject) transform.parent.gameObject, false);
+        NGUITools.SetActive(transform.parent.gameObject, false);
     }
 }
