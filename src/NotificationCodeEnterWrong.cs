@@ -106,7 +106,7 @@ public class NotificationCodeEnterWrong : MonoBehaviour
 
             if (ConnectivityPollManager.HasInternet)
             {
-                RegisterCodeMIX.Instance.Activate(CodeEnter.text, (state, s) =>
+                RegisterCodeMIX.Instance.Activate(CodeEnter.text, (state, answer) =>
                 {
 
 
@@ -174,7 +174,7 @@ public class NotificationCodeEnterWrong : MonoBehaviour
         UIEnergy.Instance.Restore();
         PlayerController.Instance.Alive();
         InGameScriptCS.Instance.InvokeResurrection();
-        InGameScriptCS.Instance.EnergyAdd(100);
+        InGameScriptCS.Instance.EnergyAdd(InGameScriptCS.MaxEnergy);
 
         hPlayerSidesColliderScriptCS.InvokeResurrection();
         hPlayerFrontColliderScriptCS.InvokeResurrection();

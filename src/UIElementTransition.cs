@@ -110,7 +110,7 @@ public class UIElementTransition : MonoBehaviour
     {
         // Does nothing if FadeIn has never run.
         if (_widgets == null || _widgets.Length == 0) return;
-        iTween.ValueTo(gameObject, iTween.Hash("from", _widgets[0].alpha, "to", 0, "time", TRANSITION_IN_TIME, "onupdate", "OniTweenUpdateAlpha", "onupdatetarget",
+        iTween.ValueTo(gameObject, iTween.Hash("from", _widgets[0].alpha, "to", 0, "time", TRANSITION_OUT_TIME, "onupdate", "OniTweenUpdateAlpha", "onupdatetarget",
                                                gameObject));
     }
 }
