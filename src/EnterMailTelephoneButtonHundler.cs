@@ -329,15 +329,13 @@ public class EnterMailTelephoneButtonHundler : MonoBehaviour
 
 		private bool CheckingMail (string mail)
 		{
-				var st = new RegexUtilities ();
-				return st.IsValidEmail (mail);
+				return new RegexUtilities ().IsValidEmail (mail);
 
 		}
 
 		private bool ChekingTelephone (string telephone)
 		{
-				var st = new RegexUtilities ();
-				return st.IsValidPhone (telephone);
+				return new RegexUtilities ().IsValidPhone (telephone);
 		}
 
 }

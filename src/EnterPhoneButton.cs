@@ -73,8 +73,7 @@ public class EnterPhoneButton : MonoBehaviour
 
 		private bool ChekingTelephone (string telephone)
 		{
-				var st = new RegexUtilities ();
-				return st.IsValidPhone (telephone);
+				return new RegexUtilities ().IsValidPhone (telephone);
 		}
 
 }

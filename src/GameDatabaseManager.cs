@@ -688,8 +688,7 @@ public class GameDatabaseManager : MonoBehaviour
 
 		for(int i = 0; i < hashBytes.Length; i++)
 		{
-			string x = Convert.ToString(hashBytes[i], 16);
-			hashString += x.PadLeft(2, '0');
+			hashString += Convert.ToString(hashBytes[i], 16).PadLeft(2, '0');
 		}
 	
 		return hashString.PadLeft(32, '0');

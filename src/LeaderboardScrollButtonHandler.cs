@@ -51,8 +51,7 @@ public class LeaderboardScrollButtonHandler : MonoBehaviour {
             {
                     SpringPanel.target = new Vector3(SpringPanel.target.x, SpringPanel.target.y - step, SpringPanel.target.z);
                     SpringPanel.enabled = true;
-                    float z = SpringPanel.target.y;
-                    if (z < 100)
+                    if (SpringPanel.target.y < 100)
                     {
                         GetComponent<BoxCollider>().enabled = false;
                         UILeaderBoard.Instance.Down.GetComponent<BoxCollider>().enabled = true;
@@ -74,8 +73,7 @@ public class LeaderboardScrollButtonHandler : MonoBehaviour {
             {
                 SpringPanel.target = new Vector3(SpringPanel.target.x, SpringPanel.target.y + step, SpringPanel.target.z);
                 SpringPanel.enabled = true;
-                float z = SpringPanel.target.y;
-                if (z  > UILeaderBoard.Instance.scores.Count * 40 - 300)
+                if (SpringPanel.target.y  > UILeaderBoard.Instance.scores.Count * 40 - 300)
                 {
                     GetComponent<BoxCollider>().enabled = false;
                     UILeaderBoard.Instance.Up.GetComponent<BoxCollider>().enabled = true;

@@ -5,8 +5,7 @@ public class TrollController : MonoBehaviour
 {
 	internal void Start()
 	{
-		Animation component = base.GetComponent<Animation>();
 		// Random move speed between 0.5 and 1.0, so enemies don't animate in step.
-		component["move"].speed = 0.5f + UnityEngine.Random.Range(0f, 0.5f);
+		base.GetComponent<Animation>()["move"].speed = 0.5f + UnityEngine.Random.Range(0f, 0.5f);
 	}
 }
