@@ -16,9 +16,9 @@ public class CloseNameButtonHandler : MonoBehaviour
 								
 						NGUIMenuScript.Instance.GetCoupon = false;
 						PlayerPrefs.SetInt ("CloseEnterNumber", 1);
-						foreach (ButtonWithTwoStates b in LoginManager.Instance.ButtonsCoupon) {
-								if (b.gameObject.activeSelf) {
-										b.ActivateButton ();
+						foreach (ButtonWithTwoStates button in LoginManager.Instance.ButtonsCoupon) {
+								if (button.gameObject.activeSelf) {
+										button.ActivateButton ();
 								}
 						}
 						// CouponeClosedWin runs only while lives remain.

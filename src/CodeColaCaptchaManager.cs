@@ -27,28 +27,28 @@ public class CodeColaCaptchaManager : MonoBehaviour {
 		DoneCode = true; 
 	}
 	
-	public bool CheckingCode(string mail)
+	public bool CheckingCode(string code)
 	{
-		if (!IsValidCode(mail))
+		if (!IsValidCode(code))
 			return false; 
 		
 		return true;
 	}
 	
-	public bool IsValidCode(string mail)
+	public bool IsValidCode(string code)
 	{
 		return true;
 	}
 	
-	public bool CheckingCaptcha(string mail)
+	public bool CheckingCaptcha(string captcha)
 	{
-		if (!IsValidCaptcha(mail))
+		if (!IsValidCaptcha(captcha))
 			return false; 
 		
 		return true;
 	}
 	
-	public bool IsValidCaptcha(string mail)
+	public bool IsValidCaptcha(string captcha)
 	{
 		return true;
 	}

@@ -24,38 +24,38 @@ public class CreastmasTree:MonoBehaviour{
 						// Inserts one space as a thousands gap: after the first digit for 4 digits
 						// (1234 gives "1 234"), after the second for 5 (12345 gives "12 345"),
 						// otherwise after the third (123456 gives "123 456").
-						char[] array = meals.ToString().ToCharArray();
-						Debug.Log(array.Length);
+						char[] digits = meals.ToString().ToCharArray();
+						Debug.Log(digits.Length);
 						string Mealsstring = string.Empty;
-						for(int i =0; i<array.Length;i++)
+						for(int i =0; i<digits.Length;i++)
 						{
-								if(array.Length == 4)
+								if(digits.Length == 4)
 								{
 										if(i==0){
-												Mealsstring = Mealsstring + array[i] + " ";
+												Mealsstring = Mealsstring + digits[i] + " ";
 										}
 										else{
-												Mealsstring+=array[i];
+												Mealsstring+=digits[i];
 										}
 								}
 							
 								else 
 								{
-										if(array.Length == 5)
+										if(digits.Length == 5)
 										{
 												if(i==1){
-														Mealsstring = Mealsstring + array[i] + " ";
+														Mealsstring = Mealsstring + digits[i] + " ";
 												}
 												else{
-														Mealsstring+=array[i];
+														Mealsstring+=digits[i];
 												}
 										}
 										else{
 												if(i==2){
-														Mealsstring = Mealsstring + array[i] + " ";
+														Mealsstring = Mealsstring + digits[i] + " ";
 												}
 												else{
-														Mealsstring+=array[i];
+														Mealsstring+=digits[i];
 												}
 										}
 							

@@ -238,13 +238,13 @@ public class Finances : MonoBehaviour
 		// Knight is always marked owned, so the starting costume is never locked.
 		PlayerPrefs.SetInt(Finances.Costumes.Knight.ToString(), 1);
 		PlayerPrefs.Save();
-		foreach (Finances.Costumes costumes in Enum.GetValues(typeof(Finances.Costumes)))
+		foreach (Finances.Costumes costume in Enum.GetValues(typeof(Finances.Costumes)))
 		{
 			// ContainsKey keeps a repeated Start from calling Add on an existing key, which would
 			// throw.
-			if (!Finances.CostumesInfo.ContainsKey(costumes))
+			if (!Finances.CostumesInfo.ContainsKey(costume))
 			{
-				Finances.CostumesInfo.Add(costumes, PlayerPrefs.GetInt(costumes.ToString(), 0) == 1);
+				Finances.CostumesInfo.Add(costume, PlayerPrefs.GetInt(costume.ToString(), 0) == 1);
 			}
 		}
 	}

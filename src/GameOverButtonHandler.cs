@@ -28,9 +28,9 @@ public class GameOverButtonHandler : MonoBehaviour
 						// branches, so the hierarchy depth must match each case.
 						this.transform.parent.parent.gameObject.GetComponent<ScreenBase> ().Hide ();
 								
-								foreach(var obj in LoginManager.Instance.CouponeObjects)
+								foreach(var couponObject in LoginManager.Instance.CouponeObjects)
 								{
-										obj.gameObject.SetActive(false);
+										couponObject.gameObject.SetActive(false);
 								}
 								LoginManager.Instance.AnchorGameOverBack.relativeOffset = new Vector2(0,0.08f);
 								

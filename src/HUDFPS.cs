@@ -52,8 +52,8 @@ public class HUDFPS : MonoBehaviour
 		{
 			fps = accum/frames;
 			
-			string format = string.Format("{0:F2} FPS",fps);
-			GetComponent<GUIText>().text = format;
+			string fpsText = string.Format("{0:F2} FPS",fps);
+			GetComponent<GUIText>().text = fpsText;
 			
 			if(fps < 10)
 			{

@@ -173,9 +173,9 @@ public class LoginManager : MonoBehaviour {
 
         if (OverCoupone())
         {
-            foreach (GameObject Obj in CouponeObjects)
+            foreach (GameObject couponObject in CouponeObjects)
             {
-                Obj.gameObject.SetActive(false);
+                couponObject.gameObject.SetActive(false);
             }
             AnchorGameOverBack.relativeOffset = new Vector2(0.0f,0.08f);
             Destroy(CouponGetEnterNumber.gameObject);

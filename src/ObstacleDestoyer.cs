@@ -11,8 +11,8 @@ public class ObstacleDestoyer : MonoBehaviour
 	{
 		if (this.Particle)
 		{
-			UnityEngine.Object @object = UnityEngine.Object.Instantiate(this.Particle, base.transform.position + Vector3.up * this.DeltaY, base.transform.rotation);
-			UnityEngine.Object.Destroy(@object, 5f);
+			UnityEngine.Object particle = UnityEngine.Object.Instantiate(this.Particle, base.transform.position + Vector3.up * this.DeltaY, base.transform.rotation);
+			UnityEngine.Object.Destroy(particle, 5f);
 		}
 		UnityEngine.Object.Destroy(base.gameObject);
 	}

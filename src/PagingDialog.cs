@@ -15,7 +15,7 @@ public class PagingDialog : MonoBehaviour
     public UILabel LabelPages;
 
     private int _currentPageIndex;
-    private UIElementTransition transaction;
+    private UIElementTransition transition;
 
     void Star()
     {

@@ -87,8 +87,7 @@ public class ServerGiftManager : MonoBehaviour
             // alive across scene loads.
             if (!_instance)
             {
-                GameObject clock = new GameObject("_serverGiftManager");
-                _instance = clock.AddComponent<ServerGiftManager>();
+                _instance = new GameObject("_serverGiftManager").AddComponent<ServerGiftManager>();
 
                 DontDestroyOnLoad(_instance.gameObject);
             }
@@ -213,35 +212,35 @@ public class ServerGiftManager : MonoBehaviour
     /// </summary>
     /// <param name="input"> Входящий текст </param>
     /// <returns> Возвращает новый сроку без лишних ненужных символов </returns>
-    private static string remSkob(string input)
+    private static string KeepBracedBlocks(string input)
     {
         // Keeps only characters inside {...} blocks, braces included, and drops everything between
         // blocks. Example: "x{a}y{b}" gives "{a}{b}".
         char[] charArray = input.ToCharArray();
-        char[] cArray = new char[input.ToCharArray().Length];
+        char[] keptChars = new char[input.ToCharArray().Length];
         for (int i = 0; i < charArray.Length; i++)
         {
             if (charArray[i] == '{')
             {
                 int limit = i + 1;
-                cArray[i] = '{';
+                keptChars[i] = '{';
                 for (; charArray[limit] != '}'; limit++)
                 {
-                    cArray[limit] = charArray[limit];
+                    keptChars[limit] = charArray[limit];
                 }
-                cArray[limit] = charArray[limit];
+                keptChars[limit] = charArray[limit];
             }
         }
-        string a = string.Empty;
-        for (int i = 0; i < cArray.Length; i++)
+        string result = string.Empty;
+        for (int i = 0; i < keptChars.Length; i++)
         {
             // Zero chars mark positions outside braces, so a NUL in the input is dropped too.
-            if (cArray[i] != 0)
+            if (keptChars[i] != 0)
             {
-                a += cArray[i];
+                result += keptChars[i];
             }
         }
-        return a;
+        return result;
     }
 
     private IEnumerator GetGiftTokenRoutine(GiftInfo def, Action<GiftInfo> onDone)
@@ -265,7 +264,7 @@ public class ServerGiftManager : MonoBehaviour
 
         // Used only when the body does not decode as a JSON object. The whole brace-stripped text
         // is then matched against the cases below.
-        string result = remSkob(www.text);
+        string strippedText = KeepBracedBlocks(www.text);
         
         // On a network error the caller gets the locally stored info unchanged.
         if (!string.IsNullOrEmpty(www.error))
@@ -274,12 +273,12 @@ public class ServerGiftManager : MonoBehaviour
         }
         else
         {
-            string res = string.Empty;
+            string answer = string.Empty;
             var response = Json.decode(www.text) as JsonObject;
-            if (response == null) res = result;
-            else if (response != null) res = response["response"] == null ? string.Empty : response["response"].ToString().ToLower();
-            Debug.Log(res);
-            switch (res)
+            if (response == null) answer = strippedText;
+            else if (response != null) answer = response["response"] == null ? string.Empty : response["response"].ToString().ToLower();
+            Debug.Log(answer);
+            switch (answer)
             {
                 // The gift number is saved with today's date, so HasToken holds until local
                 // midnight or ConsumeToken.
@@ -693,9 +692,9 @@ public class ServerGiftManager : MonoBehaviour
     protected IEnumerator SendCouponRoutine(string phone, Action<bool, string, int> onDone)
     {
         // A null phone is sent as empty. LevelServer is 0 until a level has been fetched.
-        string linq = string.Format("https://game.example/CapsPromo/MIX/couponToken_V3b.php?identificator={0}&phone={1}&lvl={2}",
+        string link = string.Format("https://game.example/CapsPromo/MIX/couponToken_V3b.php?identificator={0}&phone={1}&lvl={2}",
                                     WWW.EscapeURL(DeviceID), WWW.EscapeURL(phone ?? string.Empty), LevelServer);
-        WWW www = new WWW(linq);
+        WWW www = new WWW(link);
 
 
         yield return www;

@@ -210,17 +210,17 @@ public class TooltipLastterController : MonoBehaviour
         return string.Empty;
     }
 
-    public void LevelNotificaion(int getInt)
+    public void LevelNotificaion(int level)
     {
         // Level 3 is treated as the last level and shows the game-complete text instead of the
         // level number.
-        if (getInt == 3)
+        if (level == 3)
         {
             Label.text = string.Format("Grattis!\n Du har klarat spelet!");
         }
         else
         {
-            Label.text = string.Format("Nivå {0} är klar",getInt);
+            Label.text = string.Format("Nivå {0} är klar",level);
             LabelTextCongratulations.text = "Grattis";
         }
         // Pauses the game before the level summary is shown.

@@ -9,9 +9,9 @@ public class TrailerController : MonoBehaviour {
 	void Start () {
 	    // OnEnable runs first, but Start then hides everything again and keeps one pick. The int
 	    // Random.Range excludes Total, and an empty list throws on Tracks[0].
-	    foreach(GameObject Obj in Tracks)
+	    foreach(GameObject track in Tracks)
         {
-            Obj.SetActive(false);
+            track.SetActive(false);
         }
 
         int Total = Tracks.Count;
@@ -21,9 +21,9 @@ public class TrailerController : MonoBehaviour {
 
     void OnEnable()
     {
-        foreach (GameObject Obj in Tracks)
+        foreach (GameObject track in Tracks)
         {
-            Obj.SetActive(false);
+            track.SetActive(false);
         }
 
         int Total = Tracks.Count;

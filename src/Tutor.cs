@@ -121,9 +121,9 @@ public class Tutor : MonoBehaviour
 	/// object starts 3*dist back along way, and step ci adds 3*(ci+1) every 0.02 s. Example: dist
 	/// 10 starts at -30, moves 165 in total and ends at +135, then hides.
 	/// </summary>
-	private IEnumerator Show(GameObject obj, Vector3 way, float dist)
+	private IEnumerator Show(GameObject hint, Vector3 way, float dist)
 	{
-		if (obj.name == "TutorDone")
+		if (hint.name == "TutorDone")
 		{
 			Debug.Log("TutorDone");
 			LoginManager.Instance.TutorDone.gameObject.SetActive(true);
@@ -132,20 +132,20 @@ public class Tutor : MonoBehaviour
 		}
 		else
 		{
-			obj.transform.localPosition = way * 3f * -dist;
-			obj.SetActive(true);
+			hint.transform.localPosition = way * 3f * -dist;
+			hint.SetActive(true);
 			int ci = 0;
-			while ((float)ci < dist)
+			while (ci < dist)
 			{
 				yield return new WaitForSeconds(0.02f);
-				obj.transform.localPosition += way * 3f * (float)(ci + 1);
+				hint.transform.localPosition += way * 3f * (ci + 1);
 				ci++;
 			}
-			if (obj.name == "TutorDone")
+			if (hint.name == "TutorDone")
 			{
 				LoginManager.Instance.TutorDone.gameObject.SetActive(false);
 			}
-			obj.SetActive(false);
+			hint.SetActive(false);
 		}
 		yield break;
 	}
@@ -154,19 +154,19 @@ public class Tutor : MonoBehaviour
 	/// Grows scale by way every 0.03 s for dist steps, then hides and restores the original scale.
 	/// Example: 50 steps of 0.0001 add 0.005 to x and y over about 1.5 s.
 	/// </summary>
-	private IEnumerator Scale(GameObject obj, Vector3 way, float dist)
+	private IEnumerator Scale(GameObject hint, Vector3 way, float dist)
 	{
-		Vector3 baseScale = obj.transform.localScale;
-		obj.SetActive(true);
+		Vector3 baseScale = hint.transform.localScale;
+		hint.SetActive(true);
 		int ci = 0;
-		while ((float)ci < dist)
+		while (ci < dist)
 		{
 			yield return new WaitForSeconds(0.03f);
-			obj.transform.localScale += way;
+			hint.transform.localScale += way;
 			ci++;
 		}
-		obj.SetActive(false);
-		obj.transform.localScale = baseScale;
+		hint.SetActive(false);
+		hint.transform.localScale = baseScale;
 		yield break;
 	}
 
