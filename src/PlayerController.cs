@@ -83,7 +83,7 @@ public partial class PlayerController : MonoBehaviour
 		}
 		// Eases scale toward 2 during rage and back to 1 after. Lerp by deltaTime approaches
 		// gradually rather than snapping.
-		base.transform.localScale = Vector3.Lerp(base.transform.localScale, Vector3.one * (float)((!this.InRage) ? 1 : 2), Time.deltaTime);
+		base.transform.localScale = Vector3.Lerp(base.transform.localScale, Vector3.one * ((!this.InRage) ? 1 : 2), Time.deltaTime);
 		// Runs once per attack, since the flag is cleared here. It tells receivers the attack
 		// ended and hides the particle.
 		if (!this.InAttack && this._animator.GetBool("Attack"))
@@ -92,8 +92,7 @@ public partial class PlayerController : MonoBehaviour
 			GameObject[] attackReceiver = this.AttackReceiver;
 			for (int i = 0; i < attackReceiver.Length; i++)
 			{
-				GameObject gameObject = attackReceiver[i];
-				gameObject.SendMessage("SetAtack", false, SendMessageOptions.DontRequireReceiver);
+				attackReceiver[i].SendMessage("SetAtack", false, SendMessageOptions.DontRequireReceiver);
 			}
 			this.AttackParticle.SetActive(false);
 		}
@@ -107,8 +106,8 @@ public partial class PlayerController : MonoBehaviour
 	{
 		lock (PlayerController.LOCKER)
 		{
-			float num = Vector3.Distance(this._lastTrollPosition, victim.transform.position);
-			if (num < 1f)
+			float distance = Vector3.Distance(this._lastTrollPosition, victim.transform.position);
+			if (distance < 1f)
 			{
 				return;
 			}
@@ -121,7 +120,7 @@ public partial class PlayerController : MonoBehaviour
 			this.Trolls++;
 			SoundManagerCS.Instance.playSound(SoundManagerCS.EnemySounds.Blood);
 			// Each counted kill adds 0.2, so the fifth fills the meter to 1 and starts rage.
-			this.Rage.value = 0.2f * (float)this.Trolls;
+			this.Rage.value = 0.2f * this.Trolls;
 			if (this.Trolls >= 5)
 			{
 				this.InRage = true;
@@ -129,11 +128,11 @@ public partial class PlayerController : MonoBehaviour
 				SoundManagerCS.Instance.playSound(SoundManagerCS.CharacterSounds.OhYeah);
 				base.StartCoroutine(this.RemoveRage());
 				// Clones Berserk under the same parent and scale, shown for 1 second.
-				GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(this.Berserk, this.Berserk.transform.position, this.Berserk.transform.rotation);
-				gameObject.transform.parent = this.Berserk.transform.parent;
-				gameObject.transform.localScale = this.Berserk.transform.localScale;
-				gameObject.SetActive(true);
-				UnityEngine.Object.Destroy(gameObject, 1f);
+				GameObject berserk = (GameObject)UnityEngine.Object.Instantiate(this.Berserk, this.Berserk.transform.position, this.Berserk.transform.rotation);
+				berserk.transform.parent = this.Berserk.transform.parent;
+				berserk.transform.localScale = this.Berserk.transform.localScale;
+				berserk.SetActive(true);
+				UnityEngine.Object.Destroy(berserk, 1f);
 			}
 		}
 	}
@@ -148,7 +147,7 @@ public partial class PlayerController : MonoBehaviour
 		for (int i = 0; i < max; i++)
 		{
 			yield return new WaitForSeconds(0.1f);
-			this.Rage.value -= 1f / (float)max;
+			this.Rage.value -= 1f / max;
 		}
 		this.Trolls = 0;
 		this.InRage = false;
@@ -170,8 +169,7 @@ public partial class PlayerController : MonoBehaviour
 		GameObject[] attackReceiver = this.AttackReceiver;
 		for (int i = 0; i < attackReceiver.Length; i++)
 		{
-			GameObject gameObject = attackReceiver[i];
-			gameObject.SendMessage("SetAtack", false, SendMessageOptions.DontRequireReceiver);
+			attackReceiver[i].SendMessage("SetAtack", false, SendMessageOptions.DontRequireReceiver);
 		}
 		this.AttackParticle.SetActive(false);
 		this._slides++;
