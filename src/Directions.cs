@@ -2,7 +2,6 @@ using UnityEngine;
 
 
 
-// TYPES
 [System.Serializable]
 
 public enum StrafeDirection {

@@ -137,9 +137,7 @@ public class NotificationCodeEnter : MonoBehaviour
 
     private bool CheckingMail(string mail)
     {
-        RegexUtilities check = new RegexUtilities();
-
-        return check.IsValidEmail(mail);
+        return new RegexUtilities().IsValidEmail(mail);
     }
 
     public void ClickSendInvite()
@@ -330,7 +328,7 @@ public class NotificationCodeEnter : MonoBehaviour
             {
                 // The result arrives asynchronously; every failure hides this screen and posts a
                 // follow-up notification that opens another screen.
-                RegisterCodeMIX.Instance.Activate(CodeEnter.text, (state, s) =>
+                RegisterCodeMIX.Instance.Activate(CodeEnter.text, (state, answer) =>
                 {
                     Debug.Log(state + CodeEnter.text);
 
@@ -401,7 +399,7 @@ public class NotificationCodeEnter : MonoBehaviour
         UIEnergy.Instance.Restore();
         PlayerController.Instance.Alive();
         InGameScriptCS.Instance.InvokeResurrection();
-        InGameScriptCS.Instance.EnergyAdd(100);
+        InGameScriptCS.Instance.EnergyAdd(InGameScriptCS.MaxEnergy);
         hPlayerSidesColliderScriptCS.InvokeResurrection();
         hPlayerFrontColliderScriptCS.InvokeResurrection();
         ControllerScriptCS.Instance.bControlsEnabled = true;

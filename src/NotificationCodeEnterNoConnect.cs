@@ -110,7 +110,7 @@ public class NotificationCodeEnterNoConnect : MonoBehaviour
 
             if (ConnectivityPollManager.HasInternet)
             {
-                RegisterCodeMIX.Instance.Activate(CodeEnter.text, (state, s) =>
+                RegisterCodeMIX.Instance.Activate(CodeEnter.text, (state, answer) =>
                 {
 
 
@@ -163,7 +163,7 @@ public class NotificationCodeEnterNoConnect : MonoBehaviour
         UIEnergy.Instance.Restore();
         PlayerController.Instance.Alive();
         InGameScriptCS.Instance.InvokeResurrection();
-        InGameScriptCS.Instance.EnergyAdd(100);
+        InGameScriptCS.Instance.EnergyAdd(InGameScriptCS.MaxEnergy);
 
         hPlayerSidesColliderScriptCS.InvokeResurrection();
         hPlayerFrontColliderScriptCS.InvokeResurrection();
